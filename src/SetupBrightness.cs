@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class SetupBrightness : MonoBehaviour
+{
+    public float brightness = 2f;
+    public float rgbValue = 0.5f;
+
+    void Start()
+    {
+        // Ignores the brightness field; always starts at 1.5.
+        SetBrightness(1.5f);
+    }
+
+    public void SetBrightness(float brightness)
+    {
+        RenderSettings.ambientIntensity = brightness;
+    }
+    public void SetRgbValue(float rgbValue)
+    {
+        // Input is divided by 10, so a slider value of 5 gives grey 0.5.
+        RenderSettings.ambientLight = new Color(rgbValue / 10 ,rgbValue /10, rgbValue/10);
+        print(rgbValue);
+
+    }
+}

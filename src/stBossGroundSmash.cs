@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Declares no overrides, so the state runs only its animation and transitions.
+/// </summary>
+public class stBossGroundSmash : StateMachineBehaviour {
+
+}
