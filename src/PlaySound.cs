@@ -3,7 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
-public class PlaySound : MonoBehaviour
+public class PlaySound : MonoBehaviour, IPointerEnterHandler
 {
     public AudioClip entering;
     public AudioClip clicked;
@@ -24,7 +24,7 @@ public class PlaySound : MonoBehaviour
     }
 
     /// <summary>
-    /// The class does not implement IPointerEnterHandler, so this runs only when called directly.
+    /// Called by the EventSystem when the pointer enters this object.
     /// </summary>
     public void OnPointerEnter(PointerEventData eventData)
     {
