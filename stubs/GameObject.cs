@@ -32,27 +32,22 @@ namespace UnityEngine
 		public void SetActive(bool value)
 		{
 			if (activeSelf == value) return;
-			if (!value) Deactivate();
+			var live = GetComponentsInChildren<MonoBehaviour>();
 			activeSelf = value;
 			if (value) Activate();
+			else
+				foreach (var b in live)
+				{
+					if (b.on && b.awake) Host.Call(b, "OnDisable");
+					Host.StopRoutines(b, null);
+				}
 		}
 
 		internal void Activate()
 		{
-			if (!activeInHierarchy) return;
 			foreach (var t in GetComponentsInChildren<Transform>())
-				foreach (var c in t.gameObject.components.ToList()) c.Awaken();
-		}
-
-		void Deactivate()
-		{
-			if (!activeInHierarchy) return;
-			foreach (var t in GetComponentsInChildren<Transform>())
-				foreach (var b in t.gameObject.components.OfType<MonoBehaviour>().ToList())
-				{
-					if (b.enabled) Host.Call(b, "OnDisable");
-					Host.StopRoutines(b, null);
-				}
+				foreach (var c in t.gameObject.components.ToList())
+					if (c.gameObject.activeInHierarchy) c.Awaken();
 		}
 
 		internal Component Attach(Component c)
