@@ -22,6 +22,15 @@ public class ReceivDamageField : TriggerStarter {
 			infoHolder = gO_infoholder.GetComponent<Text>();
 		}
 	}
+
+	void Update()
+	{
+		if (trigger)
+		{
+			Activate();
+			trigger = false;
+		}
+	}
 	
 	void OnMouseEnter()
 	{

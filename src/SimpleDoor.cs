@@ -65,10 +65,10 @@ public class SimpleDoor : TriggerStarter {
 			resetWait -= Time.deltaTime;
 			if (resetWait < 0)
 			{
-				isResetting = false;
 				// Restores the hard-coded 5 seconds, not the inspector value.
 				resetWait = 5.0f;
 				Activate();
+				isResetting = false;
 			}
 		}
 

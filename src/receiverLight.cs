@@ -15,7 +15,7 @@ public class receiverLight : MonoBehaviour
 	public void Activate() {
 		// Once inactive, this object runs no Update, but Activate can still be called from
 		// outside.
-		gameObject.SetActive (toggle); 
+		gameObject.SetActive (!toggle); 
 		toggle = !toggle;
 	}
 }
