@@ -56,6 +56,7 @@ public class HealthPlayer : MainStatus
 			// Health is reset to 100 before deactivating, so the player can be reactivated without
 			// dying again at once.
 			health = 100;
+			nowHealth = health;
 			gameObject.SetActive(false);
 			newCamera.SetActive(true);
 		}

@@ -30,10 +30,10 @@ public class headbobneu : MonoBehaviour {
 			// The clamp stops diagonal input from doubling the bob amplitude.
 			totalAxes = Mathf.Clamp(totalAxes, 0.0f, 1.0f);
 			translateChange = totalAxes * translateChange;
-			transform.localPosition += new Vector3(0, midpoint + translateChange, 0);
+			transform.localPosition = new Vector3(0, midpoint + translateChange, 0);
 		}
 		else {
-			transform.localPosition += new Vector3(0, midpoint, 0);
+			transform.localPosition = new Vector3(0, midpoint, 0);
 		}
 	}
 }

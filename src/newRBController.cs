@@ -16,6 +16,6 @@ public class newRbController : MonoBehaviour {
 
 	void FixedUpdate() {
 		
-		GetComponent<Rigidbody>().AddForce( vert - Time.deltaTime, 0, hori - Time.deltaTime);
+		GetComponent<Rigidbody>().AddForce( vert * Time.deltaTime, 0, hori * Time.deltaTime);
 	}
 }

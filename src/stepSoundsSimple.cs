@@ -20,8 +20,7 @@ public class StepSoundsSimple : MonoBehaviour {
 
 	void Update () {
 
-		// The axes are summed, so opposite inputs that cancel to zero count as standing still.
-		movement=Input.GetAxis("Horizontal")+Input.GetAxis("Vertical");
+		movement=Mathf.Abs(Input.GetAxis("Horizontal"))+Mathf.Abs(Input.GetAxis("Vertical"));
 
 		if (Input.GetKeyDown(KeyCode.LeftShift)){
 			interval=runPause;
