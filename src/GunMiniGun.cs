@@ -59,6 +59,11 @@ public class GunMiniGun : MonoBehaviour
             {
                 actuaTime = actuaTime - Time.deltaTime;
             }
+            else if (managerAmmo.ammoBullets < 1)
+            {
+                isFiring = false;
+                GetComponent<AudioSource>().PlayOneShot(empty);
+            }
             else
             {
 
@@ -74,7 +79,6 @@ public class GunMiniGun : MonoBehaviour
                 
                 Instantiate(shell, auswurf.position, auswurf.rotation);
                 
-                // Ammo is not checked before firing, so ammoBullets can go negative.
                 managerAmmo.ammoBullets = managerAmmo.ammoBullets - 1;
                 
                 actuaTime = nextTime;

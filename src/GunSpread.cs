@@ -39,10 +39,9 @@ public class GunSpread : MonoBehaviour
 				if (ready)
 				{
 					ready=false;
-					// The two pellets are yawed ±8 degrees from the firehole; the spreadAngle
-					// field does not take part in this.
-					Instantiate(bullet, firehole.position,firehole.rotation* Quaternion.Euler(0, -8, 0));
-					Instantiate(bullet, firehole.position,firehole.rotation* Quaternion.Euler(0, 8, 0));
+					// The two pellets are yawed by minus and plus spreadAngle degrees from the firehole.
+					Instantiate(bullet, firehole.position,firehole.rotation* Quaternion.Euler(0, -spreadAngle, 0));
+					Instantiate(bullet, firehole.position,firehole.rotation* Quaternion.Euler(0, spreadAngle, 0));
 					managerAmmo.ammoshells -= ammoConsume;
 					if (ammoGui) {
 						ammoGui.text = "Ammo: " + managerAmmo.ammoshells;
