@@ -13,15 +13,13 @@ public class ExplosionSphere : MonoBehaviour {
     public GameObject target;
     void OnTriggerEnter(Collider other)
     {
-        // Each entering object replaces target, so only the last one entered receives the damage
-        // from every pending coroutine.
         if (other.gameObject.layer == 10)
         {
             target = other.gameObject;
-            StartCoroutine(DoDamage());
+            StartCoroutine(DoDamage(other.gameObject));
         }
     }
-    IEnumerator DoDamage()
+    IEnumerator DoDamage(GameObject target)
     {
         yield return new WaitForSeconds(0.5f);
         // Deducts a flat 10; damage, radius and maxdamage are not used here.

@@ -9,7 +9,7 @@ public class OnTouchDamage : MonoBehaviour
 		// This matches on the object name "player", not on a tag.
 		if (other.gameObject.name == "player")
 		{
-			other.gameObject.GetComponent<HealthSimple>().myHealth -= damage;
+			other.gameObject.GetComponent<MainStatus>().health -= damage;
 			print ("i got you now");
 			Destroy (gameObject);
 		}

@@ -21,6 +21,7 @@ public class ProjectileRedux : MonoBehaviour {
           audioPlayer = GetComponent<AudioSource>();
           // Chooses one clip at random; audSteps must not be empty when multiSounds is set.
           audioPlayer.clip = audSteps[Random.Range(0, audSteps.Length)];
+          audioPlayer.Play();
       }
 
     }

@@ -36,10 +36,7 @@ public class Projectile_reflect : MonoBehaviour
 		{
 			// Only the first contact point's normal is used.
 			Vector3 normal = other.contacts[0].normal;
-			Vector3 velocityVect = GetComponent<Rigidbody>().velocity;
-			// The reflected velocity vector is written as Euler angles, so the new heading depends
-			// on the Rigidbody velocity, not on the Translate movement.
-			transform.localEulerAngles = Vector3.Reflect(velocityVect, normal);
+			transform.rotation = Quaternion.LookRotation(Vector3.Reflect(transform.forward, normal));
 		}
 	}
 }
