@@ -60,11 +60,11 @@ void Update(){
 
   // The statistics are rewritten every frame while paused.
   if (switcher == false) {
-      GuiEnemies.text = GameManager.addenemies + "/" + GameManager.enemies ;
-      GuiPickups.text = GameManager.addpickups + "/" + GameManager.pickups ;
+      GuiEnemies.text = LevelManager.instance.gc.killCount + "/" + GameManager.enemies ;
+      GuiPickups.text = GameManager.pickups + "/" + GameManager.addpickups ;
       GuiTreasure.text = GameManager.addtreasure + "/" + GameManager.treasure;
-      // Time.time counts from app start, so this is not time spent in the level.
-      GuiTime.text =  ":" + Mathf.RoundToInt(Time.time);
+      // The level timer, rounded to whole seconds.
+      GuiTime.text =  ":" + Mathf.RoundToInt(LevelManager.instance.gc.timeSinceLevelStarted);
       GuiScore.text =  ":" + GameManager.score;
 
 
@@ -78,7 +78,7 @@ void Update(){
 /// to 0 here.
 /// </summary>
 private void Rewarder(){
-if (GameManager.addenemies == GameManager.enemies) {
+if (LevelManager.instance.gc.killCount == GameManager.enemies) {
     RewardPic1.enabled = true;
   rewardStar1 = 1;
 } else{

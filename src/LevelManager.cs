@@ -53,12 +53,12 @@ public class LevelManager : MonoBehaviour {
 	void Update ()
     {
         // Armed only by LevelCompleted. Submit then loads an ending scene if endgame is set,
-        // picked by badguy, and the main menu otherwise.
+        // picked by endgame2, and the main menu otherwise.
         if (levelCompletedbool == true && Input.GetButtonDown("Submit"))
         {
             if (endgame == true)
             {
-                if (badguy == true)
+                if (endgame2 == true)
                 {
                     SceneSwitchController.instance.LoadLevel("00Ending2");
                 }

@@ -56,7 +56,7 @@ public class TabPanel : MonoBehaviour
     /// </summary>
     void UpdateStars()
     {
-        string _starsCollected = gc.levelStatusTemp;
+        string _starsCollected = LevelManager.instance.gc.levelStatusTemp;
         for (int i = 0; i < 8; i++)
         {
             if (_starsCollected[i] == '#')

@@ -79,6 +79,7 @@ public class buttonGassSchleuse : MonoBehaviour {
 			GameManager.gasdamage = true;
 			hasGass = true;
 			inUse = false;
+			myRender.material = startMaterial;
 	}
 
 	/// <summary>
@@ -106,5 +107,6 @@ public class buttonGassSchleuse : MonoBehaviour {
 	
 		myTarget2.Activate();
 		inUse = false;
+		myRender.material = startMaterial;
 	}
 }

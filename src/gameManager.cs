@@ -13,14 +13,14 @@ public class GameManager : MonoBehaviour {
 	public float timer2;
 	public static int barrels;//all barrels destroytable
 	public static int enemies;//all enemies alive and dead
-	public static int pickups;//all pick ups
+	public static int pickups;//found pick ups
 	public static int weapons;//all weaponheards
 	public static int secrets;//all secret areas
 	public static int score;//score total add
 	public static int treasure;//total found histogem
 	//based on found
 	public static int addenemies;
-	public static int addpickups;
+	public static int addpickups;//all pick ups
 	public static int addweapons;
 	public static int addsecrets;
 	public static int addtreasure;
@@ -51,6 +51,7 @@ public class GameManager : MonoBehaviour {
 		};
 
 		playerLives = 4;
+		playerAlive = true;
 		barrels = 0;
 		secrets = 0;
 		weapons = 0;

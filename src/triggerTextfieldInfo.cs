@@ -28,6 +28,6 @@ public class triggerTextfieldInfo : MonoBehaviour {
 	}
 
 	void OnTriggerExit(Collider other) {
-	   infoHolder.text=info;
+	   infoHolder.text=" ";
 	}
 }

@@ -11,7 +11,7 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
-		internal bool kept, asset;
+		internal bool kept, asset, leaving;
 		public string tag = "Untagged";
 		public int layer;
 		public bool activeSelf { get; internal set; } = true;
@@ -31,8 +31,9 @@ namespace UnityEngine
 
 		public void SetActive(bool value)
 		{
-			if (activeSelf == value) return;
-			if (!value) Deactivate();
+			// SetActive(false) from an OnDisable it causes is ignored, as in the engine.
+			if (activeSelf == value || leaving) return;
+			if (!value) { leaving = true; Deactivate(); leaving = false; }
 			activeSelf = value;
 			if (value) Activate();
 		}

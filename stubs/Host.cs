@@ -35,7 +35,7 @@ namespace UnityEngine
 		/// <summary>Clears the world: objects, timers, time, input and scene state.</summary>
 		public static void Reset()
 		{
-			foreach (var g in objects) g.dead = true;
+			foreach (var g in objects) { g.dead = true; foreach (var c in g.components) c.dead = true; }
 			objects.Clear(); doomed.Clear(); routines.Clear(); invokes.Clear(); clicks.Clear(); Errors.Clear();
 			Time.time = Time.unscaledTime = fixedTime = frame = 0;
 			Time.timeScale = 1;
