@@ -49,8 +49,8 @@ public class BouncerRotten : MonoBehaviour
 
     IEnumerator JumpUp()
     {
-      // Random sideways and forward push; the Y argument is 0, so height comes only from physics.
-      rb.AddRelativeForce(Random.Range(minPower, power),0,Random.Range(minPower, power));
+      // Random sideways and forward push, and jumpUp upward.
+      rb.AddRelativeForce(Random.Range(minPower, power),jumpUp,Random.Range(minPower, power));
          ready = false;
         // The int overload of Random.Range excludes the maximum, so the wait is 2, 3 or 4 seconds.
         yield return new WaitForSeconds(Random.Range(2, 5));

@@ -98,9 +98,7 @@ public class EnemyChanAnim : MainStatus {
                 }
                 break;
             case myStates.walk:
-                // The target is offset 6 units on world X from the player rather than the player
-                // itself.
-                agent.SetDestination(myPlayer.transform.position + new Vector3(6,0,0));
+                agent.SetDestination(myPlayer.transform.position);
                 
                 if (distance < attackrange) {
                     agent.SetDestination(transform.position);

@@ -92,7 +92,6 @@ public class EnemyChanWalker : MainStatus {
                 // on entry.
                 if (once) {
                     once = false;
-                    aware = false;
                     myAnimator.SetTrigger("idle");
                     agent.SetDestination(transform.position);
                 }
@@ -146,9 +145,9 @@ public class EnemyChanWalker : MainStatus {
                     currentState = myStates.attack;
                     once = true;
                 }
-                // Losing the player returns to idle, and entering idle with once set clears aware,
-                // so the enemy wanders again.
+                // Losing the player clears aware and returns to idle, so the enemy wanders again.
                 if (distancePlayer > distLooseP) {
+                    aware = false;
                     currentState = myStates.idle;
                     once = true;
                 }

@@ -74,6 +74,7 @@ public class EnemyTank : MainStatus
         anim = GetComponent<Animation>();
         myArcLauncher = firehole4.gameObject.GetComponent<ArcReactor_Launcher>();
         currentState = myStates.idle;
+        GameManager.enemies++;
 	}
 
 	void Update()
@@ -84,6 +85,11 @@ public class EnemyTank : MainStatus
         // this from firing again.
         if (remoteControlled && !remoteControl)
         { remoteControlled = false;
+            currentState = myStates.die;
+        }
+
+        if (health <= 0 && alive)
+        {
             currentState = myStates.die;
         }
 
@@ -184,6 +190,7 @@ public class EnemyTank : MainStatus
             // Die runs once because the state moves straight to exit, which does nothing while the
             // coroutine plays out.
             case myStates.die:
+                alive = false;
                 agent.SetDestination(transform.position);
                 attackready = false;
                 StartCoroutine(Die());

@@ -46,7 +46,7 @@ public class turret2 : MonoBehaviour {
 				// collider or it never fires.
 				if ((Physics.Raycast (transform.position, direction, out hit, range))&&(hit.transform==target)&&ready) {
 					StartCoroutine("ShootBurst");
-					// ready stays false until two seconds after the last missile, which spaces
+					// ready stays false until reloadTime after the last missile, which spaces
 					// bursts apart.
 					ready = false;
 					isShooting = true;
@@ -60,8 +60,8 @@ public class turret2 : MonoBehaviour {
 		}
 	}
 	/// <summary>
-	/// Seven missiles over about 1.15 seconds; waittime and reloadTime are not used here, the
-	/// delays are fixed.
+	/// Seven missiles over about 1.15 seconds, then reloadTime until the next burst; waittime is
+	/// not used here, the delays between missiles are fixed.
 	/// </summary>
 	IEnumerator ShootBurst () {
 		// Each burst raises the shared action level by 4.
@@ -80,7 +80,7 @@ public class turret2 : MonoBehaviour {
 		yield return new WaitForSeconds(0.2f);
 		Instantiate (missile, firehole.position, firehole.rotation);
 		isShooting = false;
-		yield return new WaitForSeconds(2f);
+		yield return new WaitForSeconds(reloadTime);
 		ready = true;
 	}
 }
