@@ -22,17 +22,17 @@ public class flashflare : MonoBehaviour {
         float maxIntensity = 2;
         float timer = 0;
 
-        while (timer < waitTime)
+        while (timer < 1)
         {
-            // Dividing by startSeconds makes timer reach waitTime (2) after about 0.2 seconds,
-            // peaking intensity at 4 rather than maxIntensity.
+            // Dividing by startSeconds makes timer reach 1 after about 0.1 seconds, peaking
+            // intensity at maxIntensity.
             timer += Time.deltaTime / startSeconds;
 
             GetComponent<Light>().intensity = timer * maxIntensity;
             yield return null;
         }
 
-        // Holds the peak for 2 seconds, then fades over about 0.2 seconds.
+        // Holds the peak for 2 seconds, then fades over about 0.1 seconds.
         yield return new WaitForSeconds(waitTime);
 
         while (timer > 0)

@@ -136,6 +136,7 @@ namespace UnityEngine
 				if (on == value) return;
 				on = value;
 				if (this is MonoBehaviour b && b.awake && gameObject.activeInHierarchy) Host.Call(b, value ? "OnEnable" : "OnDisable");
+				else if (!(this is MonoBehaviour) && value && gameObject.activeInHierarchy) Awaken();
 			}
 		}
 		public bool isActiveAndEnabled => on && gameObject.activeInHierarchy;

@@ -17,22 +17,25 @@ namespace UnityEngine
 		public AudioClip clip;
 		public float volume = 1, pitch = 1;
 		public bool loop, playOnAwake = true;
-		public bool isPlaying { get; private set; }
+		bool playing;
+		/// <summary>A disabled or inactive source has stopped.</summary>
+		public bool isPlaying => playing && isActiveAndEnabled;
 		public float time;
 		/// <summary>The clips that PlayOneShot was given, in order.</summary>
 		public readonly List<AudioClip> oneShots = new List<AudioClip>();
 
-		public void Play() { isPlaying = true; time = 0; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { playing = true; time = 0; }
+		public void Stop() { playing = false; }
 		public void PlayOneShot(AudioClip clip) => oneShots.Add(clip);
 		public void PlayOneShot(AudioClip clip, float volumeScale) => oneShots.Add(clip);
 
-		internal override void Awaken() { if (playOnAwake && clip && on) Play(); }
+		/// <summary>Called when the source becomes enabled and active.</summary>
+		internal override void Awaken() { playing = false; if (playOnAwake && clip && on) Play(); }
 		internal override void Tick()
 		{
-			if (!isPlaying) return;
+			if (!playing) return;
 			time += Time.deltaTime;
-			if (!loop && clip && clip.length > 0 && time >= clip.length) isPlaying = false;
+			if (!loop && clip && clip.length > 0 && time >= clip.length) playing = false;
 		}
 	}
 
@@ -52,14 +55,21 @@ namespace UnityEngine
 		public Vector2 mainTextureOffset;
 		public Shader shader;
 		public Material(Shader shader) { this.shader = shader; }
-		public Material(Material source) { shader = source.shader; color = source.color; name = source.name; }
+		public Material(Material source) { shader = source.shader; color = source.color; mainTextureOffset = source.mainTextureOffset; name = source.name; }
 		public void Lerp(Material start, Material end, float t) => color = Color.Lerp(start.color, end.color, t);
 	}
 
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		public Material material, sharedMaterial;
+		public Material sharedMaterial;
+		Material own;
+		/// <summary>The renderer's own copy of its shared material, made on first read, as in the engine.</summary>
+		public Material material
+		{
+			get => sharedMaterial == null || sharedMaterial == own ? sharedMaterial : sharedMaterial = own = new Material(sharedMaterial);
+			set => sharedMaterial = value;
+		}
 	}
 	public class MeshRenderer : Renderer { }
 
