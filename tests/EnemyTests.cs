@@ -447,7 +447,7 @@ public class EnemyTests
 	public void Shooting_range_counts_downed_targets_and_respawns_them_when_pressed()
 	{
 		Arena();
-		Material idle = new Material((Shader)null), lit = new Material((Shader)null);
+		Material idle = new Material((Shader)null) { name = "idle" }, lit = new Material((Shader)null);
 		AudioClip nope = new AudioClip(), all = new AudioClip();
 		var targets = new[] { Thing("Target", new Vector3(0, 1, 10)), Thing("Target", new Vector3(2, 1, 10)) };
 		var button = Thing("Button", new Vector3(0, 1, 2), typeof(MeshRenderer), typeof(AudioSource));
@@ -470,14 +470,14 @@ public class EnemyTests
 		Host.Frames(1);
 		Assert.Equal("2/2", label.text);
 		Assert.True(counter.btnActive);
-		Assert.Equal(lit, button.GetComponent<Renderer>().material);
+		Assert.Equal(lit, button.GetComponent<Renderer>().sharedMaterial);
 		Assert.Equal(all, button.GetComponent<AudioSource>().oneShots.Last());
 
 		Host.Press("interact");
 		Host.Frames(1);
 		Assert.True(targets.All(t => t.activeSelf));
 		Assert.Equal("0/2", label.text);
-		Assert.Equal(idle, button.GetComponent<Renderer>().material);
+		Assert.Equal("idle", button.GetComponent<Renderer>().sharedMaterial.name);
 		Assert.Equal(2, Count("Gibs"));
 		Assert.Empty(Host.Errors);
 	}

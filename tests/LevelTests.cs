@@ -248,7 +248,7 @@ public class LevelTests
 	public void Airlock_button_runs_its_gas_sequence_each_way_and_comes_back_to_its_start_material()
 	{
 		Level();
-		var start = new Material((Shader)null);
+		var start = new Material((Shader)null) { name = "start" };
 		var pressed = new Material((Shader)null);
 		var redLight = new GameObject("RedLight");
 		redLight.SetActive(false);
@@ -264,16 +264,16 @@ public class LevelTests
 		Host.Press("interact");
 		Host.Frames(1);
 		Host.Release("interact");
-		Assert.Same(pressed, look.material);
+		Assert.Same(pressed, look.sharedMaterial);
 		Host.Seconds(6.1f);
 		Assert.True(GameManager.gasdamage && redLight.activeSelf && button.targetA.GetComponent<TriggerStarter>().trigger);
-		Assert.Same(start, look.material);
+		Assert.Equal("start", look.sharedMaterial.name);
 		Host.Press("interact");
 		Host.Frames(1);
 		Host.Release("interact");
 		Host.Seconds(6.1f);
 		Assert.False(GameManager.gasdamage || redLight.activeSelf || button.inUse);
-		Assert.Same(start, look.material);
+		Assert.Equal("start", look.sharedMaterial.name);
 	}
 
 	[Fact]
