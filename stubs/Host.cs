@@ -118,11 +118,19 @@ namespace UnityEngine
 
 		static List<MonoBehaviour> Live() => Scene().Where(g => g.activeInHierarchy).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
 
+		/// <summary>Start runs once before the first Update, but not on what was destroyed before it.</summary>
 		static void StartAll()
 		{
-			for (List<MonoBehaviour> list; (list = Live().Where(b => !b.started && b.on).ToList()).Count > 0;)
+			for (List<MonoBehaviour> list; (list = Live().Where(b => !b.started && b.on && !Doomed(b)).ToList()).Count > 0;)
 				foreach (var b in list)
 					if (!b.started && b.isActiveAndEnabled && !b.dead) { b.started = true; Message(b, "Start"); }
+		}
+
+		static bool Doomed(Component c)
+		{
+			for (var t = c.transform; t != null; t = t.parent)
+				if (doomed.TryGetValue(t.gameObject, out var at) && at <= Time.time) return true;
+			return doomed.TryGetValue(c, out var due) && due <= Time.time;
 		}
 
 		static void Each(string message)
