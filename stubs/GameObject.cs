@@ -90,8 +90,6 @@ namespace UnityEngine
 			return default;
 		}
 
-		public bool CompareTag(string t) => tag == t;
-
 		public void SendMessage(string methodName, object value = null)
 		{
 			foreach (var b in components.OfType<MonoBehaviour>().ToList()) Host.Message(b, methodName, value);
@@ -109,12 +107,9 @@ namespace UnityEngine
 		public Transform transform => gameObject.transform;
 		public string tag { get => gameObject.tag; set => gameObject.tag = value; }
 		public T GetComponent<T>() => gameObject.GetComponent<T>();
-		public Component GetComponent(Type type) => gameObject.GetComponent(type);
 		public T[] GetComponents<T>() => gameObject.GetComponents<T>();
 		public T GetComponentInChildren<T>() => gameObject.GetComponentInChildren<T>();
-		public T[] GetComponentsInChildren<T>(bool includeInactive = false) => gameObject.GetComponentsInChildren<T>(includeInactive);
 		public T GetComponentInParent<T>() => gameObject.GetComponentInParent<T>();
-		public bool CompareTag(string t) => gameObject.CompareTag(t);
 		public void SendMessage(string methodName, object value = null) => gameObject.SendMessage(methodName, value);
 		internal virtual void Awaken() { }
 		internal virtual void Tick() { }
@@ -152,12 +147,10 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(IEnumerator routine) => Host.Run(new Coroutine { owner = this }, routine);
 		public Coroutine StartCoroutine(string methodName) => Host.Run(new Coroutine { owner = this, method = methodName }, (IEnumerator)Host.Call(this, methodName));
 		public void StopCoroutine(string methodName) => Host.StopRoutines(this, methodName);
-		public void StopAllCoroutines() => Host.StopRoutines(this, null);
 
 		public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0);
 		public void InvokeRepeating(string methodName, float time, float repeatRate) =>
 			Host.invokes.Add(new Host.Pending { owner = this, method = methodName, at = Time.time + time, rate = repeatRate });
-		public void CancelInvoke() => Host.invokes.RemoveAll(p => p.owner == this);
 	}
 
 	public class YieldInstruction { }

@@ -37,7 +37,7 @@ namespace UnityEngine
 		{
 			foreach (var g in objects) { g.dead = true; foreach (var c in g.components) c.dead = true; }
 			objects.Clear(); doomed.Clear(); routines.Clear(); invokes.Clear(); clicks.Clear(); Errors.Clear();
-			Time.time = Time.unscaledTime = fixedTime = frame = 0;
+			Time.time = fixedTime = frame = 0;
 			Time.timeScale = 1;
 			Time.fixedDeltaTime = 0.02f;
 			Input.Clear();
@@ -73,10 +73,8 @@ namespace UnityEngine
 		public static void Step(float dt = 0.02f)
 		{
 			frame++;
-			Time.unscaledDeltaTime = dt;
 			Time.delta = dt * Time.timeScale;
 			Time.time += Time.delta;
-			Time.unscaledTime += dt;
 			StartAll();
 			fixedTime += Time.delta;
 			while (fixedTime >= Time.fixedDeltaTime - 1e-5f)

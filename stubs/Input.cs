@@ -52,8 +52,6 @@ namespace UnityEngine
 		internal static float delta;
 		internal static bool inFixed;
 		public static float time { get; internal set; }
-		public static float unscaledTime { get; internal set; }
-		public static float unscaledDeltaTime { get; internal set; }
 		public static float timeScale = 1;
 		public static float fixedDeltaTime = 0.02f;
 		public static float deltaTime => inFixed ? fixedDeltaTime : delta;

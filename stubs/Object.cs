@@ -35,36 +35,28 @@ namespace UnityEngine
 		public static void Destroy(Object obj) => Destroy(obj, 0);
 		public static void Destroy(Object obj, float t) { if (obj) Host.Doom(obj, Time.time + t); }
 		public static void DontDestroyOnLoad(Object obj) => ((obj as Component)?.gameObject ?? (GameObject)obj).transform.root.gameObject.kept = true;
-		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
-		public static Object FindObjectOfType(Type t)
+		public static T FindObjectOfType<T>() where T : Object
 		{
 			foreach (var g in Host.Scene())
-				if (g.activeInHierarchy)
-					foreach (var c in g.components) if (t.IsInstanceOfType(c)) return c;
+				if (g.activeInHierarchy && g.GetComponent<T>() is T c) return c;
 			return null;
 		}
 
-		public static Object Instantiate(Object original) => Clone(original, null);
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) => Clone(original, t => { t.position = position; t.rotation = rotation; });
-		public static Object Instantiate(Object original, Transform parent) => Clone(original, t => t.SetParent(parent, false));
-		public static T Instantiate<T>(T original) where T : Object => (T)Instantiate((Object)original);
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => (T)Instantiate((Object)original, position, rotation);
-		public static T Instantiate<T>(T original, Transform parent) where T : Object => (T)Instantiate((Object)original, parent);
-
-		static Object Clone(Object original, Action<Transform> place)
+		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			var src = original as GameObject ?? ((Component)original).gameObject;
+			var src = original as GameObject ?? ((Component)(Object)original).gameObject;
 			var map = new Dictionary<Object, Object>();
 			var copy = CopyTree(src, map);
 			foreach (var pair in map)
 				if (pair.Key is Component c && !(c is Transform))
 					CopyFields(c, (Component)pair.Value, map);
 			copy.name = src.name + "(Clone)";
-			place?.Invoke(copy.transform);
+			copy.transform.position = position;
+			copy.transform.rotation = rotation;
 			foreach (var g in copy.GetComponentsInChildren<Transform>(true))
 				Host.Register(g.gameObject);
 			copy.Activate();
-			return map[original];
+			return (T)map[original];
 		}
 
 		static GameObject CopyTree(GameObject src, Dictionary<Object, Object> map)

@@ -6,13 +6,6 @@ using System.Collections.Generic;
 
 namespace UnityEngine.Events
 {
-	public class UnityEvent
-	{
-		readonly List<Action> calls = new List<Action>();
-		public void AddListener(Action call) => calls.Add(call);
-		public void Invoke() { foreach (var c in calls.ToArray()) c(); }
-	}
-
 	public class UnityEvent<T>
 	{
 		readonly List<Action<T>> calls = new List<Action<T>>();
@@ -46,10 +39,7 @@ namespace UnityEngine.UI
 		public bool interactable = true;
 	}
 
-	public class Button : Selectable
-	{
-		public readonly UnityEvent onClick = new UnityEvent();
-	}
+	public class Button : Selectable { }
 
 	public class Slider : Selectable
 	{
