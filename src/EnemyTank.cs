@@ -193,6 +193,7 @@ public class EnemyTank : MainStatus
                 alive = false;
                 agent.SetDestination(transform.position);
                 attackready = false;
+                StopAllCoroutines();
                 StartCoroutine(Die());
                 currentState = myStates.exit;
 				break;

@@ -38,8 +38,6 @@ public class GunLaser : MonoBehaviour {
         }
         
 
-        // Energy is checked only on press; holding keeps firing after it runs out, so ammoEnergy
-        // can go negative.
         if (Input.GetMouseButtonDown(0) && managerAmmo.ammoEnergy > 0)
         {
             laserActive = true;
@@ -48,7 +46,7 @@ public class GunLaser : MonoBehaviour {
             sparks.GetComponent<ParticleSystem>().enableEmission = true;
             GetComponent<AudioSource>().Play();
         }
-        if (Input.GetMouseButtonUp(0))
+        if (Input.GetMouseButtonUp(0) || managerAmmo.ammoEnergy < 1)
         {
             laserActive = false;
             line.enabled = false;

@@ -17,6 +17,7 @@ public class health : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+	playerHealth.health = myHealth;
 	if (myHealth<=0){
 	alive=false;
 	// Detaching the head and adding a Rigidbody lets it fall free once the body is destroyed.

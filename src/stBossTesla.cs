@@ -14,6 +14,7 @@ public class stBossTesla : StateMachineBehaviour
     {
         target = GameObject.FindGameObjectWithTag("Player");
         // Aims once, at entry. The ray is launched a single time per state entry.
+        if (!firehole1) firehole1 = animator.GetComponentInChildren<ArcReactor_Launcher>().gameObject;
         firehole1.transform.LookAt(target.transform.position);
         enemyBossAi = animator.gameObject.GetComponent<EnemyBossAi>();
         // fire1 stays true for the state's duration and is cleared on exit. firehole1 needs an

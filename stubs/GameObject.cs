@@ -147,6 +147,7 @@ namespace UnityEngine
 		public Coroutine StartCoroutine(IEnumerator routine) => Host.Run(new Coroutine { owner = this }, routine);
 		public Coroutine StartCoroutine(string methodName) => Host.Run(new Coroutine { owner = this, method = methodName }, (IEnumerator)Host.Call(this, methodName));
 		public void StopCoroutine(string methodName) => Host.StopRoutines(this, methodName);
+		public void StopAllCoroutines() => Host.StopRoutines(this, null);
 
 		public void Invoke(string methodName, float time) => InvokeRepeating(methodName, time, 0);
 		public void InvokeRepeating(string methodName, float time, float repeatRate) =>

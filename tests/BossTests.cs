@@ -119,7 +119,7 @@ public class BossTests
 		Assert.True(anim.GetBool("goAttack") && agent.isStopped);
 		Enter<stBossBombRun>(anim);
 		Assert.Equal(new Vector3(-333, 7, 105), agent.destination);
-		var tesla = Enter<stBossTesla>(anim, t => t.firehole1 = hole);
+		var tesla = Enter<stBossTesla>(anim);
 		Assert.True(ai.fire1 && arc.launched == 1 && hole.transform.forward == (ai.target.transform.position - hole.transform.position).normalized);
 		tesla.OnStateExit(anim, default, 0);
 		Assert.False(ai.fire1);

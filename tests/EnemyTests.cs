@@ -259,6 +259,7 @@ public class EnemyTests
 
 		tank.health = 0;
 		Host.Seconds(3.5f);
+		Assert.Equal((80f, 1, 0), (player.health, tank.myArcLauncher.launched, Count("Missile")));
 		Assert.False(body);
 		Assert.Equal(1, Count("Wreck"));
 		Assert.Equal(1, gc.killCount);

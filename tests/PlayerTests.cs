@@ -312,29 +312,33 @@ public class PlayerTests
 	public void Health_displays_show_MainStatus_health_the_shared_bar_and_their_own_value_and_death_text()
 	{
 		Scene.Fresh();
-		playerHealth.health = 3;
 		var p = Player();
+		p.Add<BoxCollider>();
 		var status = p.Add<MainStatus>(m => m.health = 65);
 		var simple = p.Add<HealthSimple>();
 		var barHud = Scene.Obj("barHud").Add<GUIText>();
 		var bar = Scene.Obj("bar").Add<MeshRenderer>(r => r.material = new Material((Shader)null));
 		bar.gameObject.Add<healthbar>(b => b.myhud = barHud);
 		var hud = Scene.Obj("hud").Add<GUIText>();
-		var body = Scene.Obj("body");
-		var head = Scene.Obj("head", parent: body.transform);
-		var own = body.Add<health>(x => { x.myGuiText = hud; x.myHead = head; });
+		var head = Scene.Obj("head", parent: p.transform);
+		var own = p.Add<health>(x => { x.myGuiText = hud; x.myHead = head; });
+		var shot = Scene.Obj("Missile", new Vector3(0, 1, 3));
+		shot.Add<SphereCollider>();
+		shot.Add<Rigidbody>(r => { r.useGravity = false; r.velocity = Vector3.forward * -10; });
+		shot.Add<missile>(m => m.damage = 3);
 		Scene.Play(1);
 		Assert.Equal(65f, simple.myHealth);
-		Assert.Equal(0.3f, bar.material.mainTextureOffset.y);
-		Assert.Equal(("Health: 3", "Health: 10"), (barHud.text, hud.text));
+		Assert.Equal(1f, bar.material.mainTextureOffset.y);
+		Assert.Equal(("Health: 10", "Health: 10"), (barHud.text, hud.text));
 		status.health = 20;
-		playerHealth.health = 7;
-		own.myHealth = 0;
-		Host.Frames(1);
+		Host.Seconds(0.5f);
 		Assert.Equal(20f, simple.myHealth);
 		Assert.Equal(0.7f, bar.material.mainTextureOffset.y);
+		Assert.Equal(("Health: 7", "Health: 7"), (barHud.text, hud.text));
+		own.myHealth = 0;
+		Host.Frames(1);
 		Assert.Equal("Oh No! Press Space to return.", hud.text);
-		Assert.False(body);
+		Assert.False(p);
 		Assert.Null(head.transform.parent);
 		Assert.Empty(Host.Errors);
 	}

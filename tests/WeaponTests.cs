@@ -293,6 +293,11 @@ public class WeaponTests
 		Host.Release(KeyCode.Mouse0);
 		Host.Step();
 		Assert.False(line.enabled || laser.GetComponent<AudioSource>().isPlaying);
+		Host.Press(KeyCode.Mouse0);
+		Host.Seconds(2);
+		var burnt = target.health;
+		Host.Seconds(0.5f);
+		Assert.Equal((0, false, burnt), (rack.ammoEnergy, line.enabled, target.health));
 		Assert.Empty(Host.Errors);
 	}
 
