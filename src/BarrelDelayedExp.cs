@@ -20,7 +20,7 @@ public class BarrelDelayedExp : MainStatus {
 		
 		// Taken from the health set in the inspector, so the field's own default is overwritten.
 		halfHealth = health/2f;
-		GameManager.barrels++;
+		if (isBarrel) GameManager.barrels++;
 	}
 	
 	// Update is called once per frame

@@ -10,8 +10,8 @@ public class HealthPickupRedux : MonoBehaviour {
 	private float playerHealth;
 	public string info="Health +25";
 
-	void Awake(){
-		// Counted in Awake so the total includes every pickup present at load.
+	void Start(){
+		// Counted in Start, after GameManager's Awake has reset the totals.
 		GameManager.addpickups++;
 	}
 	

@@ -117,10 +117,10 @@ public class LevelManager : MonoBehaviour {
             
         }            
         //EXIT LEVEL
-        if (GameManager.levelComplete == true || GameManager.playerLives <= 0)
+        if (GameManager.playerLives <= 0)
         {
             // This check does not depend on canControlPanel. It returns to the menu on Submit
-            // after completion or when lives reach zero or below.
+            // when lives reach zero or below; after completion the top of Update handles Submit.
             if (Input.GetButtonDown("Submit"))
             {
                 SceneSwitchController.instance.LoadLevel("02MainMenu");

@@ -28,6 +28,7 @@ public class PickupAmmo : MonoBehaviour
 	{
 		if (other.gameObject.tag =="Player")
 		{
+			int found = GameManager.pickups;
 			if (boxammobullets > 0)
 			{
 				myammobullets = gunholder.GetComponent<ManagerGuns>().ammoBullets;
@@ -48,7 +49,7 @@ public class PickupAmmo : MonoBehaviour
 					{
 						Instantiate(spawn, transform.position, Quaternion.identity);
 					}
-					GameManager.pickups += 1;
+					GameManager.pickups = found + 1;
 					GameManager.score += 1;
 					Destroy (gameObject);
 				}
@@ -69,10 +70,10 @@ public class PickupAmmo : MonoBehaviour
 					{
 						Instantiate(spawn, transform.position, Quaternion.identity);
 					}
-					GameManager.pickups += 1;
+					GameManager.pickups = found + 1;
 					GameManager.score += 1;
 					// Destroy is deferred to the end of the frame, so a box holding several types
-					// can still fill the later types and count more pickups.
+					// can still fill the later types; the box still counts as one pickup.
 					Destroy (gameObject);
 				}
 			}
@@ -92,7 +93,7 @@ public class PickupAmmo : MonoBehaviour
 					{
 						Instantiate(spawn, transform.position, Quaternion.identity);
 					}
-					GameManager.pickups += 1;
+					GameManager.pickups = found + 1;
 					GameManager.score += 1;
 					Destroy (gameObject);
 				}

@@ -56,6 +56,9 @@ public class GameManager : MonoBehaviour {
 		secrets = 0;
 		weapons = 0;
 		enemies = 0;
+		pickups = 0;
+		addpickups = 0;
+		levelComplete = false;
 		
 
 	}	

@@ -42,7 +42,7 @@ public class LevelTests
 		Host.Release(key);
 	}
 
-	/// <summary>A level as its scene wires it: loader, game manager, exit camera, level manager and its panels, player, exit at x 50.</summary>
+	/// <summary>A level as its scene wires it: loader, game manager, level manager and its panels, player, exit at x 50.</summary>
 	void Level(bool endgame = false, bool endgame2 = false)
 	{
 		Scene.Fresh();
@@ -56,7 +56,6 @@ public class LevelTests
 		var overlay = Child(loader, "Loading");
 		loader.Add<SceneSwitchController>(s => { s.progressText = overlay.AddComponent<Text>(); s.LoadingBar = overlay.AddComponent<Image>(); });
 		Scene.Obj("GameManager").Add<GameManager>(m => m.infoHolder = info = Label(m.gameObject));
-		Scene.Obj("CameraExit");
 		var ui = Scene.Obj("LevelManager");
 		lm = ui.Add<LevelManager>(m => { m.gc = gc; m.currentLevel = level; m.tabPanel = Child(ui, "Tab"); m.escapePanel = Child(ui, "Escape"); });
 		lm.levelName = Child(lm.tabPanel, "Name");
@@ -155,13 +154,14 @@ public class LevelTests
 		Zone<PickupChipBonus>(20);
 		Scene.Obj("Bot").Add<HealthEnemy>(e => e.health = 0);
 		Scene.Obj("Won").Add<WinLevelPlayerPrefs>(w => w.levelNumber = 3);
+		Scene.Obj("Barrel").Add<BarrelDelayedExp>(b => { b.health = 0; b.isBarrel = true; b.gibbs = Scene.Prefab("Gibs"); });
+		Scene.Obj("Crate").Add<BarrelDelayedExp>();
 		Scene.Play();
 		Walk(10);
 		Walk(20);
 		Assert.Equal("+ Bonus Chip", info.text);
 		gc.GunFound();
-		gc.BarrelShot();
-		gc.BarrelShot();
+		Host.Seconds(1);
 		Walk(50);
 		Assert.Equal("###0##0#", PlayerPrefs.GetString("Level0"));
 		Assert.Equal("###0##0#", gc.levelStatusTemp);
@@ -327,19 +327,28 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void Pause_freezes_time_and_the_pause_screen_shows_found_over_total_level_time_score_and_stars()
+	public void Pause_freezes_time_and_the_pause_screen_shows_the_levels_own_found_over_total_time_score_and_stars()
 	{
 		Level();
-		GameManager.pickups = GameManager.addpickups = GameManager.score = 0;
-		Zone<HealthPickupRedux>(10);
+		for (int x = 10; x <= 30; x += 10) Zone<HealthPickupRedux>(x);
+		Scene.Play();
+		player.GetComponent<MainStatus>().health = 50;
+		Walk(10);
+		Walk(20);
+		Walk(50);
+		int score = GameManager.score;
+
+		Level();
+		Host.Seconds(10);
+		Zone<HealthPickupRedux>(10).SetActive(true);
 		Zone<HealthPickupRedux>(20);
+		Scene.Obj("CameraExit");
 		Scene.Obj("Bot").Add<HealthEnemy>(e => e.health = 0);
 		var hud = Scene.Obj("Hud");
 		var paused = hud.Add<CanvasLevelPaused>(c => { c.pauseMenu = hud.Add<Canvas>(); c.ingameGui = Child(hud, "Gui").AddComponent<Canvas>(); });
 		foreach (var f in new[] { "GuiEnemies", "GuiPickups", "GuiTreasure", "GuiTime", "GuiScore" }) paused.Set(f, Label(hud));
 		foreach (var f in new[] { "RewardPic1", "RewardPic2", "RewardPic5" }) paused.Set(f, Child(hud, "Star").AddComponent<Image>());
-		var score = Scene.Obj("Score").Add<DisplayScorePprefs>(d => d.scoreText = Label(d.gameObject));
-		Host.Seconds(10);
+		var saved = Scene.Obj("Score").Add<DisplayScorePprefs>(d => d.scoreText = Label(d.gameObject));
 		Scene.Play();
 		player.GetComponent<MainStatus>().health = 50;
 		Walk(10);
@@ -357,10 +366,10 @@ public class LevelTests
 		Tap(KeyCode.Escape);
 		Assert.True(paused.pauseMenu.enabled);
 		Assert.False(paused.ingameGui.enabled);
-		Assert.Equal(new[] { "1/1", "1/2", ":2", ":21" }, new[] { paused.GuiEnemies, paused.GuiPickups, paused.GuiTime, paused.GuiScore }.Select(t => t.text));
+		Assert.Equal(new[] { "1/1", "1/2", ":2", ":" + (score + 21) }, new[] { paused.GuiEnemies, paused.GuiPickups, paused.GuiTime, paused.GuiScore }.Select(t => t.text));
 		Assert.Equal(new[] { true, false, true }, new[] { paused.RewardPic1, paused.RewardPic2, paused.RewardPic5 }.Select(i => i.enabled));
 		Host.Frames(1);
-		Assert.Equal("Score: 21", score.scoreText.text);
+		Assert.Equal("Score: " + (score + 21), saved.scoreText.text);
 		Assert.Empty(Host.Errors);
 	}
 }

@@ -71,21 +71,20 @@ public class WeaponTests
 		ManagerAmmoRedux.ammo = 80;
 		ManagerAmmoRedux.ammo2 = 75;
 		ManagerAmmoRedux.ammo3 = 5;
-		GameManager.addpickups = GameManager.pickups = GameManager.score = 0;
+		int score = GameManager.score;
+		Scene.Obj("GameManager").Add<GameManager>(m => m.infoHolder = m.gameObject.Add<Text>());
 		Scene.Obj("Player", tag: "Player").Add<CharacterController>();
-		var box = Box<PickupAmmo>(b => b.boxammobullets = b.boxammoshells = 30);
+		var box = Box<PickupAmmo>(b => b.boxammobullets = b.boxammoshells = b.boxammoEnergy = 30);
 		var full = Box<PickupAmmoRedux>();
 		var bombs = Box<PickupAmmo2Redux>();
 		var coils = Box<PickupAmmoEnergy>();
 		Scene.Play(2);
 
-		Assert.Equal(100, rack.ammoBullets);
+		Assert.Equal((100, 60), (rack.ammoBullets, rack.ammoEnergy));
 		Assert.Equal(80, ManagerAmmoRedux.ammo);
 		Assert.Equal(80, ManagerAmmoRedux.ammo2);
 		Assert.Equal(15, ManagerAmmoRedux.ammo3);
-		Assert.Equal(1, GameManager.addpickups);
-		Assert.Equal(1, GameManager.pickups);
-		Assert.Equal(1, GameManager.score);
+		Assert.Equal((1, 1, score + 2), (GameManager.addpickups, GameManager.pickups, GameManager.score));
 		Assert.True(full && !box && !bombs && !coils);
 		Assert.Empty(Host.Errors);
 	}
