@@ -29,6 +29,7 @@ public class SimpleWASD : MonoBehaviour {
 	alive=GameManager.playerAlive;
 		controller=GetComponent <CharacterController>();
 		audio = GetComponent<AudioSource>();
+		speedMouseRotate = PlayerPrefs.GetFloat("ppMouse", speedMouseRotate);
 	}
 
 	void Update() 	{

@@ -13,7 +13,7 @@ namespace UnityEngine
 	{
 		/// <summary>Exceptions thrown by scripts; like the engine, the host logs them and goes on.</summary>
 		public static readonly List<Exception> Errors = new List<Exception>();
-		/// <summary>Set by Application.Quit; the process goes on.</summary>
+		/// <summary>Set by Application.Quit, after it saves PlayerPrefs; the process goes on.</summary>
 		public static bool QuitRequested;
 		/// <summary>Scene names by build index.</summary>
 		public static string[] BuildScenes = new string[0];
@@ -32,7 +32,7 @@ namespace UnityEngine
 
 		internal class Pending { public MonoBehaviour owner; public string method; public float at, rate; }
 
-		/// <summary>Clears the world: objects, timers, time, input and scene state.</summary>
+		/// <summary>Clears the world: objects, timers, time, input, scene state and unsaved PlayerPrefs, as a new start would.</summary>
 		public static void Reset()
 		{
 			foreach (var g in objects) { g.dead = true; foreach (var c in g.components) c.dead = true; }
@@ -44,6 +44,7 @@ namespace UnityEngine
 			Physics.contacts.Clear();
 			SceneManager.Clear();
 			QuitRequested = false;
+			PlayerPrefs.store = null;
 			OnLoadScene = null;
 			BuildScenes = new string[0];
 		}

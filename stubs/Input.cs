@@ -71,7 +71,11 @@ namespace UnityEngine
 
 	public static class Application
 	{
-		public static void Quit() => Host.QuitRequested = true;
+		public static void Quit()
+		{
+			PlayerPrefs.Save();
+			Host.QuitRequested = true;
+		}
 		public static void LoadLevel(int index) => SceneManagement.SceneManager.Load(index);
 		public static void LoadLevel(string name) => SceneManagement.SceneManager.Load(name);
 		public static int loadedLevel => SceneManagement.SceneManager.GetActiveScene().buildIndex;

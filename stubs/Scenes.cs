@@ -62,7 +62,7 @@ namespace UnityEngine
 
 	public static class PlayerPrefs
 	{
-		static Dictionary<string, object> store;
+		internal static Dictionary<string, object> store;
 
 		static string FilePath => Path.Combine(Environment.GetEnvironmentVariable("PLAYERPREFS_DIR")
 			?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "unity-standin"), "playerprefs.json");

@@ -13,10 +13,10 @@ public class MenuTests
 
 	static void Esc(Component menu) => Host.Press(KeyCode.Escape);
 
-	/// <summary>A fresh world in build scene 4 of sixteen, with the loading screen.</summary>
-	static void Menu()
+	/// <summary>A fresh world in build scene 4 of sixteen, with the loading screen; a restart keeps the saved data.</summary>
+	static void Menu(bool restart = false)
 	{
-		Scene.Fresh();
+		if (restart) Host.Reset(); else Scene.Fresh();
 		Host.BuildScenes = Enumerable.Range(0, 16).Select(i => "Scene" + i).ToArray();
 		Application.LoadLevel(4);
 		Host.Step();
@@ -47,12 +47,15 @@ public class MenuTests
 		walker.SetActive(true);
 	};
 
-	/// <summary>The level-select grid: level 0 open with stars "#0#", level 1 "Sewers" costing three stars.</summary>
-	static StartButtonPanelController LevelSelect(int stars, out GameController controller)
+	/// <summary>The level-select grid: level 0 open with stars "#0#", level 1 "Sewers" costing three stars; no stars given is a restart on the saved data.</summary>
+	static StartButtonPanelController LevelSelect(int? stars, out GameController controller)
 	{
-		Menu();
-		PlayerPrefs.SetInt("StarsCollected", stars);
-		PlayerPrefs.SetString("Level0", "#0#");
+		Menu(stars == null);
+		if (stars != null)
+		{
+			PlayerPrefs.SetInt("StarsCollected", stars.Value);
+			PlayerPrefs.SetString("Level0", "#0#");
+		}
 		var gc = controller = ScriptableObject.CreateInstance<GameController>();
 		gc.levels = new[] { ScriptableObject.CreateInstance<LevelObject>(), ScriptableObject.CreateInstance<LevelObject>() };
 		gc.levels[0].starsNeededtoUnlock = 0;
@@ -97,6 +100,11 @@ public class MenuTests
 		Assert.Equal("2", select.StarsCollectedText.text);
 		Assert.True(Shown(grid, 1, 2) && !Shown(grid, 1, 3));
 
+		select.gameObject.Add<GuiQuitGame>().Quit();
+		select = LevelSelect(null, out gc);
+		grid = select.AllButtonsParent;
+		Assert.Equal("2", select.StarsCollectedText.text);
+		Assert.True(Shown(grid, 1, 2) && !Shown(grid, 1, 3));
 		select.OnLevelButtonPressed(1);
 		Host.Frames(4);
 		Assert.Equal(1, gc.currentLevelIndex);

@@ -24,48 +24,47 @@ public class SettingsTests
 	});
 
 	[Fact]
-	public void Options_set_the_mixer_and_brightness_and_restore_sliders_from_saved_settings()
+	public void Options_set_the_mixer_mouse_and_brightness_and_come_back_after_quitting_before_the_escape_panel_opens()
 	{
 		Scene.Fresh();
-		PlayerPrefs.SetFloat("ppEffects", -5);
-		PlayerPrefs.SetFloat("ppMail", -30);
-		PlayerPrefs.SetFloat("ppBrightness", 2);
-		PlayerPrefs.SetFloat("ppGamma", 7);
 		var mixer = new AudioMixer();
 		var gui = Volumes(mixer);
-		var mouse = Slider(Scene.Obj("Player").Add<SimpleWASD>().SetMouseH);
+		var player = Scene.Obj("Player").Add<SimpleWASD>();
+		var setup = Scene.Obj("Light").Add<SetupBrightness>();
+		var mouse = Slider(player.SetMouseH);
+		var brightness = Slider(setup.SetBrightness);
+		var gamma = Slider(setup.SetRgbValue);
 		Scene.Play();
-		Assert.Equal(-20, mixer.floats["musicvol"]);
-		Assert.Equal(-5, mixer.floats["effectsvol"]);
-		Assert.Equal(-30, mixer.floats["mailvol"]);
-		gui.slidMusic.value = -10;
-		gui.slidPlayer.value = -3;
-		mouse.value = 3;
-		Assert.Equal(-10, mixer.floats["musicvol"]);
-		Assert.Equal(-3, mixer.floats["playervol"]);
-		PlayerPrefs.Save();
+		Assert.Equal((-20f, 5f, 1.5f), (mixer.floats["musicvol"], player.speedMouseRotate, RenderSettings.ambientIntensity));
+		gui.slidMusic.value = -32;
+		gui.slidEffects.value = -7;
+		mouse.value = 2.5f;
+		brightness.value = 0.8f;
+		gamma.value = 6;
+		Assert.Equal((-32f, 0.8f), (mixer.floats["musicvol"], RenderSettings.ambientIntensity));
+		Scene.Obj("Quit").Add<EscapePanel>().QuitToDesktop();
 
 		Host.Reset();
 		mixer = new AudioMixer();
 		gui = Volumes(mixer);
-		var player = Scene.Obj("Player").Add<SimpleWASD>();
+		player = Scene.Obj("Player").Add<SimpleWASD>();
+		setup = Scene.Obj("Light").Add<SetupBrightness>();
+		var escape = new GameObject("Escape");
+		escape.SetActive(false);
 		mouse = Slider(player.SetMouseH);
+		brightness = Slider(setup.SetBrightness);
+		gamma = Slider(setup.SetRgbValue);
 		mouse.gameObject.Add<SetMySliderMouse>();
-		var setup = Scene.Obj("Light").Add<SetupBrightness>();
-		var brightness = Slider(value => { });
 		brightness.gameObject.Add<SetMySliderBrightness>();
-		var gamma = Slider(setup.SetRgbValue);
 		gamma.gameObject.Add<SetMySliderGamma>();
+		foreach (var slider in new[] { mouse, brightness, gamma }) slider.transform.SetParent(escape.transform, false);
 		Scene.Play();
-		Assert.Equal(-10, gui.slidMusic.value);
-		Assert.Equal(-10, mixer.floats["musicvol"]);
-		Assert.Equal(-3, mixer.floats["playervol"]);
-		Assert.Equal(3, mouse.value);
-		Assert.Equal(3, player.speedMouseRotate);
-		Assert.Equal(2, brightness.value);
-		Assert.Equal(1.5f, RenderSettings.ambientIntensity);
-		Assert.Equal(7, gamma.value);
-		Assert.Equal(new Color(0.7f, 0.7f, 0.7f), RenderSettings.ambientLight);
+		Assert.Equal((-32f, -32f, -7f), (gui.slidMusic.value, mixer.floats["musicvol"], mixer.floats["effectsvol"]));
+		Assert.Equal((2.5f, 0.8f), (player.speedMouseRotate, RenderSettings.ambientIntensity));
+		escape.SetActive(true);
+		Host.Step();
+		Assert.Equal((2.5f, 0.8f, 6f), (mouse.value, brightness.value, gamma.value));
+		Assert.Equal(new Color(0.6f, 0.6f, 0.6f), RenderSettings.ambientLight);
 		Assert.Empty(Host.Errors);
 	}
 
