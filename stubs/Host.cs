@@ -27,6 +27,7 @@ namespace UnityEngine
 		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
 		static readonly HashSet<string> clicks = new HashSet<string>();
 		static float fixedTime;
+		static Collider hover;
 		internal static int frame;
 		internal static bool inGUI;
 
@@ -37,6 +38,7 @@ namespace UnityEngine
 		{
 			foreach (var g in objects) { g.dead = true; foreach (var c in g.components) c.dead = true; }
 			objects.Clear(); doomed.Clear(); routines.Clear(); invokes.Clear(); clicks.Clear(); Errors.Clear();
+			hover = null;
 			Time.time = fixedTime = frame = 0;
 			Time.timeScale = 1;
 			Time.fixedDeltaTime = 0.02f;
@@ -88,6 +90,7 @@ namespace UnityEngine
 				Time.inFixed = false;
 			}
 			StartAll();
+			Mouse();
 			Each("Update");
 			foreach (var g in Scene())
 				if (g.activeInHierarchy)
@@ -110,6 +113,20 @@ namespace UnityEngine
 				foreach (var o in due) { doomed.Remove(o); Kill(o); }
 			SceneManager.EndOfFrame();
 			Input.EndOfFrame();
+		}
+
+		/// <summary>The collider under the mouse gets OnMouseEnter/Exit when it changes and OnMouseDown on a left click.</summary>
+		static void Mouse()
+		{
+			RaycastHit hit = default;
+			if (Camera.main) Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out hit);
+			if (hit.collider != hover)
+			{
+				if (hover) hover.gameObject.SendMessage("OnMouseExit");
+				hover = hit.collider;
+				if (hover) hover.gameObject.SendMessage("OnMouseEnter");
+			}
+			if (hover && Input.GetMouseButtonDown(0)) hover.gameObject.SendMessage("OnMouseDown");
 		}
 
 		internal static GameObject[] Scene() => objects.ToArray();

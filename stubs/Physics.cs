@@ -1,6 +1,7 @@
 // Stand-in for Unity's physics, plain and without a solver: colliders are axis-aligned boxes or spheres
 // placed by their transform; raycasts and OverlapSphere test them; a Rigidbody moves by its velocity;
-// each fixed step overlapping pairs with a body on one side get the trigger or collision messages.
+// each fixed step overlapping pairs with a body on one side get the trigger or collision messages,
+// then a body is pushed out of the solid colliders it overlaps and stops going into them.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -223,6 +224,38 @@ namespace UnityEngine
 			}
 			contacts.Clear();
 			contacts.UnionWith(now);
+			foreach (var a in all)
+			{
+				var rb = a.attachedRigidbody;
+				if (!rb || rb.isKinematic || a.isTrigger || !a.enabled || !a.gameObject.activeInHierarchy) continue;
+				foreach (var b in all)
+					if (!b.isTrigger && b.enabled && b.gameObject.activeInHierarchy && b.gameObject != a.gameObject && b.attachedRigidbody != rb && a.Touches(b))
+					{
+						Vector3 push = Out(a, b), n = push.normalized;
+						rb.transform.position += push;
+						float into = Vector3.Dot(rb.velocity, n);
+						if (into < 0) rb.velocity -= n * into;
+					}
+			}
+		}
+
+		/// <summary>The shortest move that takes a out of b.</summary>
+		static Vector3 Out(Collider a, Collider b)
+		{
+			Collider s = a.Radius >= 0 ? a : b.Radius >= 0 ? b : null;
+			if (s)
+			{
+				Collider o = s == a ? b : a;
+				Vector3 n = s.Center - o.Closest(s.Center);
+				if (n != Vector3.zero) return n.normalized * Math.Max(0, s.Radius - n.magnitude) * (s == a ? 1 : -1);
+			}
+			Bounds x = a.Box, y = b.Box;
+			Vector3 best = Vector3.zero;
+			float least = float.MaxValue;
+			foreach (var axis in new[] { Vector3.right, Vector3.up, Vector3.forward })
+				foreach (var d in new[] { Vector3.Dot(y.max - x.min, axis), -Vector3.Dot(x.max - y.min, axis) })
+					if (Math.Abs(d) < least) { least = Math.Abs(d); best = axis * d; }
+			return best;
 		}
 
 		static Collision Hit(Collider self, Collider other)

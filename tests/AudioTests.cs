@@ -49,7 +49,8 @@ public class AudioTests
 
 	static GameObject Button()
 	{
-		var button = Scene.Obj("Button");
+		var button = Scene.Obj("Button", new Vector3(5, 0, 0));
+		button.Add<BoxCollider>();
 		Source(button);
 		button.Add<playAudioOnce>(p => p.mySoundTest = voice);
 		return button;
@@ -121,7 +122,7 @@ public class AudioTests
 		Host.Seconds(1);
 		Assert.Equal(new[] { voice }, zone.aud.oneShots);
 		Assert.Equal(new[] { voice, bounce }, ball.GetComponent<AudioSource>().oneShots);
-		button.SendMessage("OnMouseDown");
+		Scene.Click(button);
 		Host.Seconds(2.5f);
 		Assert.Equal(3, button.GetComponent<AudioSource>().oneShots.Count);
 		Assert.Equal(new[] { voice, bounce }, radio.GetComponent<AudioSource>().oneShots);
@@ -148,13 +149,13 @@ public class AudioTests
 
 		Host.Seconds(1);
 		ball.transform.position = new Vector3(0, 2, 20);
-		button.SendMessage("OnMouseDown");
+		Scene.Click(button);
 		Host.Seconds(1.5f);
-		button.SendMessage("OnMouseDown");
+		Scene.Click(button);
 		Host.Seconds(2);
 		Assert.Equal(new[] { bounce }, ball.GetComponent<AudioSource>().oneShots);
 		Assert.Equal(3, button.GetComponent<AudioSource>().oneShots.Count);
-		button.SendMessage("OnMouseDown");
+		Scene.Click(button);
 		Assert.Equal(4, button.GetComponent<AudioSource>().oneShots.Count);
 		Assert.Empty(Host.Errors);
 	}

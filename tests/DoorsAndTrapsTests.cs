@@ -55,6 +55,8 @@ public class DoorsAndTrapsTests
 		var locked = Make("LockedDoor", 21).Add<SimpleDoor>(d => { d.remote = true; d.sndLocked = Clip; });
 		var jump = Make("SimpleDoorMore", 22).Add<SimpleDoorMore>();
 		var remote = Make("RemoteDoorMore", 18).Add<SimpleDoorMore>(d => d.remote = true);
+		jump.gameObject.Add<BoxCollider>();
+		remote.gameObject.Add<BoxCollider>();
 		var info = Scene.Obj("Info", tag: "info").Add<Text>();
 		var lift = Scene.Obj("Lift", new Vector3(0, -20, 0)).Add<elevatorBetter>(e => e.target = Scene.Obj("LiftTop", new Vector3(0, -10, 0)).transform);
 
@@ -81,8 +83,8 @@ public class DoorsAndTrapsTests
 		Assert.Equal(new Vector3(20, 0, 0), slide.transform.position);
 		Assert.Equal(new[] { Clip, Clip }, locked.GetComponent<AudioSource>().oneShots);
 		Assert.Equal(new Vector3(21, 0, 0), locked.transform.position);
-		jump.SendMessage("OnMouseDown");
-		remote.SendMessage("OnMouseDown");
+		Scene.Click(jump.gameObject);
+		Scene.Click(remote.gameObject);
 		Assert.Equal(new Vector3(22, 2.3f, 0), jump.transform.position);
 		Assert.Equal(new Vector3(18, 0, 0), remote.transform.position);
 		Assert.Equal("There must be a button or something.", info.text);
@@ -127,10 +129,12 @@ public class DoorsAndTrapsTests
 		var latte = Scene.Obj("latte", new Vector3(50, 0, 0));
 		latte.Add<BoxCollider>();
 		latte.Add<Rigidbody>(r => r.useGravity = false);
+		button.gameObject.Add<BoxCollider>();
+		clicked.gameObject.Add<BoxCollider>();
 
 		Scene.Play();
-		button.SendMessage("OnMouseDown");
-		clicked.SendMessage("OnMouseDown");
+		Scene.Click(button.gameObject);
+		Scene.Click(clicked.gameObject);
 		Host.Seconds(1.2f);
 		Assert.Equal(new Vector3(0, 7.3f, 0), door.transform.position);
 		Assert.True(clicked == null && hit == null);
@@ -160,10 +164,11 @@ public class DoorsAndTrapsTests
 		var lamp = Scene.Obj("Lamp");
 		lamp.Add<receiverLight>();
 		var lightSwitch = Make("LightSwitch", 1).Add<MouseClickButtonLight>(s => s.targetToActivate = lamp);
+		lightSwitch.gameObject.Add<BoxCollider>();
 		Scene.Play();
-		lightSwitch.SendMessage("OnMouseDown");
+		Scene.Click(lightSwitch.gameObject);
 		Assert.False(lamp.activeSelf);
-		lightSwitch.SendMessage("OnMouseDown");
+		Scene.Click(lightSwitch.gameObject);
 		Assert.True(lamp.activeSelf);
 	}
 
@@ -173,6 +178,8 @@ public class DoorsAndTrapsTests
 		Begin(Vector3.zero);
 		GameObject field = Off("EmpField"), redLight = Off("RedLight");
 		var fieldSwitch = Make("FieldSwitch", 0, 10).Add<ReceivDamageField>(f => { f.target = field; f.toggle = true; });
+		fieldSwitch.gameObject.Add<BoxCollider>();
+		var info = Scene.Obj("Info", tag: "info").Add<Text>();
 		var airlock = Make("Airlock", 0, 20).Add<SimpleDoorMore>();
 		Make("GasButton", 1).Add<buttonGassSchleuse>(g => { g.targetA = airlock.gameObject; g.targetB = fieldSwitch.gameObject; g.redlite = redLight; });
 		GameManager.gasdamage = false;
@@ -187,6 +194,12 @@ public class DoorsAndTrapsTests
 		Host.Seconds(6.1f);
 		Assert.False(field.activeSelf || redLight.activeSelf || GameManager.gasdamage);
 		Assert.Equal(new Vector3(0, 20, 0), airlock.transform.position);
+		Scene.Look(fieldSwitch.gameObject);
+		Host.Step();
+		Assert.Equal("Warning Forcefield", info.text);
+		Host.MousePosition = Vector3.zero;
+		Host.Step();
+		Assert.Equal(" ", info.text);
 		Assert.Empty(Host.Errors);
 	}
 

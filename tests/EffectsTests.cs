@@ -22,10 +22,9 @@ public class EffectsTests
 	static Light ClickedFlare()
 	{
 		Scene.Fresh();
-		var light = Effect<flashflare>(null, typeof(Light)).GetComponent<Light>();
+		var light = Effect<flashflare>(null, typeof(Light), typeof(BoxCollider)).GetComponent<Light>();
 		Scene.Play(0);
-		Host.Step(0.025f);
-		light.SendMessage("OnMouseDown");
+		Scene.Click(light.gameObject, 0.025f);
 		return light;
 	}
 
@@ -87,9 +86,9 @@ public class EffectsTests
 		Assert.Equal(2f, light.intensity);
 		Host.Frames(6, 0.025f);
 		Assert.Equal(0f, light.intensity);
-		light.SendMessage("OnMouseDown");
+		Scene.Click(light.gameObject, 0.025f);
 		Host.Frames(81, 0.025f);
-		light.SendMessage("OnMouseDown");
+		Scene.Click(light.gameObject, 0.025f);
 		Host.Frames(10, 0.025f);
 		Assert.Equal(2f, light.intensity);
 	}

@@ -128,11 +128,12 @@ public class EnemyTests
 		Assert.Equal("A_Attack", speedy.GetComponent<Animation>().playing);
 
 		Arena();
-		Thing("Ball", new Vector3(0, 1, -3), typeof(Rigidbody), typeof(SphereCollider), typeof(AudioSource))
+		var ball = Thing("Ball", new Vector3(0, 1, -8), typeof(Rigidbody), typeof(SphereCollider), typeof(AudioSource))
 			.Add<enemyBouncyBall>(b => b.audBounces = new[] { new AudioClip() });
 		Scene.Play();
-		Host.Seconds(1);
+		Host.Seconds(4);
 		Assert.Equal(90, player.health);
+		Assert.Equal(0.5f, ball.transform.position.y, 2);
 
 		Arena();
 		Thing("Hive", Vector3.up, typeof(BoxCollider)).Add<Beehive>(h => h.bees = Prop("Bees")).GetComponent<BoxCollider>().isTrigger = true;
@@ -189,17 +190,23 @@ public class EnemyTests
 	}
 
 	[Fact]
-	public void BouncerRotten_hops_up_clings_to_the_player_and_dies_after_its_sticky_time()
+	public void BouncerRotten_hops_lands_and_hops_again_clings_to_the_player_and_dies_after_its_sticky_time()
 	{
 		Arena();
-		var bouncer = Thing("Bouncer", new Vector3(0, 3, 0), typeof(Rigidbody), typeof(SphereCollider), typeof(AudioSource))
+		BouncerRotten Bouncer(Vector3 at) => Thing("Bouncer", at, typeof(Rigidbody), typeof(SphereCollider), typeof(AudioSource))
 			.Add<BouncerRotten>(b => { b.power = b.minPower = 0; b.spawn = Prop("Spores"); });
+		var bouncer = Bouncer(new Vector3(0, 3, 0));
+		var hopper = Bouncer(new Vector3(5, 0.5f, 0));
 		Scene.Play(5);
-		Assert.True(bouncer.transform.position.y > 3);
+		Assert.True(bouncer.transform.position.y > 3 && hopper.transform.position.y > 0.5f);
 
 		Host.Seconds(1);
 		Assert.True(bouncer.attached);
 		Assert.Equal(player.transform, bouncer.transform.parent);
+		Assert.Equal(0.5f, hopper.transform.position.y, 2);
+		while (hopper.debugcounter == 0) Host.Step();
+		Host.Frames(5);
+		Assert.True(hopper.transform.position.y > 0.6f);
 		Host.Seconds(4);
 		Assert.False(bouncer);
 		Assert.Equal(1, Count("Spores"));

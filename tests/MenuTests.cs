@@ -145,7 +145,7 @@ public class MenuTests
 		Assert.Equal("Scene2", Active);
 		Run<GuiLoadLevel>(g => g.LoadScene(3));
 		Assert.Equal("Scene3", Active);
-		Run<OnClickLoadLevel>(o => o.SendMessage("OnMouseDown"));
+		Run<OnClickLoadLevel>(o => Scene.Click(o.gameObject), o => o.gameObject.Add<BoxCollider>());
 		Assert.Equal("level1", Active);
 		Run<NumberLevelLoader>(Walks("Player"), Zone);
 		Assert.Equal("Scene15", Active);

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -54,7 +55,7 @@ public class ProjectileAndExplosionTests
 		Assert.All(shots, s => Assert.False(s));
 		Assert.Equal(5, Count("Blood"));
 		Assert.Equal(1, Count("Sparks"));
-		Assert.True(superfast.transform.position.z > 4.5f);
+		Assert.True(superfast);
 		Assert.True(pillar.rb.isKinematic);
 		Assert.Equal(pillar.souhit, pillar.sou.oneShots[0]);
 		Host.Seconds(3);
@@ -85,7 +86,7 @@ public class ProjectileAndExplosionTests
 		Assert.Equal(100, player.health);
 		Assert.Equal(2, Count("Sparks"));
 		Assert.Equal(2, Count("Decal"));
-		Assert.True(redux.transform.position.z > 3.5f);
+		Assert.True(redux);
 		var audio = redux.GetComponent<AudioSource>();
 		Assert.True(audio.isPlaying);
 		Assert.Equal(clip, audio.clip);
@@ -193,6 +194,9 @@ public class ProjectileAndExplosionTests
 		Scene.Obj("Level").Add<LevelManager>(l => { l.gc = gc; l.currentLevel = level; l.tabPanel = Scene.Obj("Tab"); l.escapePanel = Scene.Obj("Escape"); });
 		GameObject gibs = Prefab("Gibs"), loot = Prefab("Loot"), wave = Prefab("Wave");
 		wave.AddComponent<ExplosionWaveGrow>();
+		loot.AddComponent<BoxCollider>();
+		loot.AddComponent<Rigidbody>();
+		Scene.Obj("Floor", new Vector3(0, -1, 0)).Add<BoxCollider>().transform.localScale = new Vector3(20, 1, 20);
 		var barrel = Target<BarrelDelayedExp>("Barrel", new Vector3(2, 0, 0), 10);
 		var fire = Scene.Obj("Fire", parent: barrel.transform).Add<ParticleSystem>(p => p.enableEmission = false);
 		barrel.gameObject.Add<AudioSource>(a => a.enabled = false);
@@ -215,12 +219,12 @@ public class ProjectileAndExplosionTests
 		Assert.Equal(1, GameManager.barrels);
 		Assert.True(barrel.onfire && fire.enableEmission && barrel.GetComponent<AudioSource>().enabled);
 		Assert.False(crate || box);
-		Assert.Equal(new Vector3(0, 1, 3), GameObject.Find("Loot(Clone)").transform.position);
 		Assert.Equal(2, Count("Loot"));
 		Assert.Equal(2, Count("Gibs"));
 		Assert.Equal(-6, body.velocity.x, 3);
 		Assert.True(GameObject.Find("Wave(Clone)").transform.localScale.x > 1);
 		Host.Seconds(1);
+		Assert.Equal(new[] { new Vector3(0, 0, -3), new Vector3(0, 0, 3) }, GameObject.FindGameObjectsWithTag("Loot").Select(l => l.transform.position).OrderBy(p => p.z));
 		Assert.False(barrel);
 		Assert.Null(GameObject.Find("Wave(Clone)"));
 		Assert.Equal(3, Count("Gibs"));

@@ -53,6 +53,24 @@ static class Scene
 	public static void Set(this object o, string field, object value) =>
 		o.GetType().GetField(field, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public).SetValue(o, value);
 
+	/// <summary>The player looks at the object from two metres in front of it (-z), the mouse in the middle of the screen.</summary>
+	public static void Look(GameObject target)
+	{
+		var eye = Camera.main ? Camera.main.transform : new GameObject("Eye") { tag = "MainCamera" }.AddComponent<Camera>().transform;
+		eye.position = target.transform.position - Vector3.forward * 2;
+		eye.LookAt(target.transform.position);
+		Host.MousePosition = new Vector3(Screen.width / 2, Screen.height / 2);
+	}
+
+	/// <summary>Looks at the object and clicks the left mouse button for one frame of dt.</summary>
+	public static void Click(GameObject target, float dt = 0.02f)
+	{
+		Look(target);
+		Host.Press(KeyCode.Mouse0);
+		Host.Step(dt);
+		Host.Release(KeyCode.Mouse0);
+	}
+
 	/// <summary>Wakes every object made since the last Play, in order, then steps frames.</summary>
 	public static void Play(int frames = 1)
 	{

@@ -100,10 +100,9 @@ public class WeaponTests
 		player.Add<CharacterController>();
 		var inventory = player.Add<PlayerInventory>();
 		var pickup = Box<PickupStuffRedux>(p => { p.whichGun = 2; p.giveAmmo1 = 10; p.giveAmmo6 = 2; });
-		var gun = Scene.Obj("Gun");
-		var key = Scene.Obj("Key");
-		gun.Add<AudioSource>();
-		key.Add<AudioSource>();
+		var gun = Scene.Obj("Gun", new Vector3(3, 0, 0));
+		var key = Scene.Obj("Key", new Vector3(-3, 0, 0));
+		foreach (var g in new[] { gun, key }) { g.Add<AudioSource>(); g.Add<BoxCollider>(); }
 		gun.Add<PickupGun>(p => p.Player = player);
 		key.Add<PickupKey>();
 		Scene.Play(0);
@@ -118,8 +117,8 @@ public class WeaponTests
 		Assert.Equal(10, GameManager.score);
 		Assert.Equal(1, gc.gunCount);
 		Assert.Equal("0000#000", PlayerPrefs.GetString("Level0"));
-		gun.SendMessage("OnMouseDown");
-		key.SendMessage("OnMouseDown");
+		Scene.Click(gun);
+		Scene.Click(key);
 		Host.Seconds(0.6f);
 		Assert.True(inventory.gun1 && inventory.key1 && !gun && !key);
 		Assert.Empty(Host.Errors);
@@ -455,6 +454,7 @@ public class WeaponTests
 		Scene.Fresh();
 		var manager = Scene.Obj("Hands").Add<WeaponManager>(w => w.WeaponDatabase = new List<Weapon> { Model("Rifle", "Bullet"), Model("Launcher", "Rocket"), Model("Knife", "Slash") });
 		var pickup = Scene.Obj("Crate").Add<Pickup>(p => p.WeaponId = 1);
+		pickup.gameObject.Add<BoxCollider>();
 		Scene.Play();
 
 		Assert.Equal(new[] { 0, 1, 2 }, manager.Inventory.Select(w => w.Id));
@@ -468,7 +468,7 @@ public class WeaponTests
 		Host.Step();
 		Assert.Null(GameObject.Find("Rifle(Clone)"));
 		Assert.Single(Shots("Rocket"));
-		pickup.SendMessage("OnMouseDown");
+		Scene.Click(pickup.gameObject);
 		Assert.Equal("Launcher", manager.Inventory.Last().Name);
 		Assert.Empty(Host.Errors);
 	}
