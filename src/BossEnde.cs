@@ -47,9 +47,9 @@ public class BossEnde : MonoBehaviour {
 
         if (once2)
         {
-            // Each step tests equality. If two decrements land in the same frame, one value is
-            // skipped and its clip never plays.
-            if (counter == 2)
+            // Each step tests for its value or below, so two decrements in the same frame skip no
+            // step.
+            if (counter <= 2)
             {
                 once2 = false;
                 print("2 less");
@@ -59,7 +59,7 @@ public class BossEnde : MonoBehaviour {
 
         if (once3)
         {
-            if (counter == 1)
+            if (counter <= 1)
             {
                 once3 = false;
                 print("3 less");
@@ -69,7 +69,7 @@ public class BossEnde : MonoBehaviour {
 
         if (once4)
         {
-            if (counter ==0)
+            if (counter <=0)
             {
                 Application.LoadLevel(16);
             }

@@ -7,8 +7,8 @@ public class CallEnding : MonoBehaviour {
 
     void OnDestroy()
     {
-        // Each destroyed instance lowers the BossEnde counter by one. The target must carry a
-        // BossEnde.
-        target.GetComponent<BossEnde>().counter--;
+        // Each destroyed instance lowers the BossEnde counter by one while the target still
+        // exists. The target must carry a BossEnde.
+        if (target) target.GetComponent<BossEnde>().counter--;
     }
 }

@@ -13,6 +13,7 @@ public class DoorBetter : MonoBehaviour {
     public bool autoclose;
     public bool buttonmode;
     bool on;
+    bool playerNear;
     public Material matOn;
     Material matOff;
     Renderer myRend;
@@ -33,23 +34,29 @@ public class DoorBetter : MonoBehaviour {
     }
 
     /// <summary>
-    /// Reads the click inside OnTriggerStay, which runs on the physics step, so a press can be
-    /// missed or counted twice depending on frame timing.
+    /// Notes the player in the trigger on the physics step; Update reads the click once per frame.
     /// </summary>
     void OnTriggerStay(Collider other) {
         if(other.gameObject.tag == "Player") {
-            if (Input.GetMouseButtonDown(0) || Input.GetKeyDown(KeyCode.Space)) {
-                // Each press toggles on, so a press while opening queues the door to close once it
-                // is fully open.
-                on = !on;
-                if (buttonmode) {
-                    myRend.material = matOn;
-                }
-            }
+            playerNear = true;
+        }
+    }
+
+    void OnTriggerExit(Collider other) {
+        if(other.gameObject.tag == "Player") {
+            playerNear = false;
         }
     }
 
     private void Update() {
+        if (playerNear && (Input.GetMouseButtonDown(0) || Input.GetKeyDown(KeyCode.Space))) {
+            // Each press toggles on, so a press while opening queues the door to close once it
+            // is fully open.
+            on = !on;
+            if (buttonmode) {
+                myRend.material = matOn;
+            }
+        }
         // Applied before the state update, so the door shows the previous frame's progress.
         doorObject.transform.position = Vector3.Lerp(posStart, posEnd, progress);
       

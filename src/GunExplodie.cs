@@ -64,8 +64,8 @@ public class GunExplodie : MonoBehaviour {
 			Transform hitTransform = hit.transform; 
 			myDistance=hit.distance;
 		}
-		// If the ray misses, hit keeps its default values and the gun looks at the world origin.
-		if(moveGun){
+		// If the ray misses, the gun keeps its aim.
+		if(moveGun && hit.collider){
 			transform.LookAt( hit.point, Vector3.up );
 		}
             if(Input.GetButtonDown("Fire1")&&ready){

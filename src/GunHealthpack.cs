@@ -42,7 +42,7 @@ public class GunHealthpack : MonoBehaviour {
 					audio.PlayOneShot(healme);
 					ManagerAmmoRedux.ammo6--;
 					// Updated here because Update does not refresh the text each frame.
-					ammoGui.text = "Band Aid: "+ManagerAmmoRedux.ammo6;
+					if(ammoGui){ ammoGui.text = "Band Aid: "+ManagerAmmoRedux.ammo6; }
 				} else {
 					audio.PlayOneShot(empty);
 				}

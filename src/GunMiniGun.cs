@@ -32,13 +32,13 @@ public class GunMiniGun : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-        // LeftControl starts firing too, but only releasing the mouse button stops it.
+        // LeftControl starts firing too, and releasing it stops it like the mouse button.
         if (Input.GetMouseButtonDown(0) || Input.GetKeyDown(KeyCode.LeftControl))
         {
             isFiring = true;
         }
 
-        if (Input.GetMouseButtonUp(0)){
+        if (Input.GetMouseButtonUp(0) || Input.GetKeyUp(KeyCode.LeftControl)){
             isFiring = false;
             nextTime = 0.5f;
             actuaTime = 0.00f;
@@ -71,9 +71,8 @@ public class GunMiniGun : MonoBehaviour
                 Vector3 fwd2 = Camera.main.transform.TransformDirection(Vector3.forward);
                 RaycastHit hit;
 
-                // The result is ignored; on a miss hit.point stays zero and the bullet aims at the
-                // world origin.
-                Physics.Raycast(Camera.main.transform.position, fwd2, out hit, 200);
+                // On a miss the bullet aims at the point 200 units ahead.
+                if (!Physics.Raycast(Camera.main.transform.position, fwd2, out hit, 200)) hit.point = Camera.main.transform.position + fwd2 * 200;
 
                 Instantiate(bullet, firehole.position, Quaternion.LookRotation(hit.point - firehole.position));
                 

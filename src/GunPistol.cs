@@ -33,9 +33,9 @@ public class GunPistol : MonoBehaviour
 			{
 				var forward = Camera.main.transform.TransformDirection (Vector3.forward);
 				RaycastHit hit; 
-				// The ray reaches 200 units; if it hits nothing, hit.point stays at its default
-				// and the bullet aims from the firehole toward that point instead.
-				Physics.Raycast (Camera.main.transform.position, forward, out hit, 200); 
+				// The ray reaches 200 units; if it hits nothing, the bullet aims at the point 200
+				// units ahead.
+				if (!Physics.Raycast (Camera.main.transform.position, forward, out hit, 200)) hit.point = Camera.main.transform.position + forward * 200;
 				Instantiate(bullet, firehole.position, Quaternion.LookRotation(hit.point-firehole.position));
 				// Bullets are deducted only after a shot spawns, so the count never goes below
 				// zero here.

@@ -32,7 +32,7 @@ public class GunSemiAuto : MonoBehaviour
 		{
 			var forward = Camera.main.transform.TransformDirection (Vector3.forward);
 			RaycastHit hit; 
-			Physics.Raycast (Camera.main.transform.position, forward, out hit, 200); 
+			if (!Physics.Raycast (Camera.main.transform.position, forward, out hit, 200)) hit.point = Camera.main.transform.position + forward * 200;
 			// The aim is captured once per click, so every bullet in the burst flies in the same
 			// direction even if the camera turns.
 			aiming = Quaternion.LookRotation(hit.point-firehole.position);

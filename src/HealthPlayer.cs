@@ -33,6 +33,11 @@ public class HealthPlayer : MainStatus
 		// the next frame.
 		hurtDuration = Mathf.Clamp(hurtDuration, 0.0f, 2.0f);
 		
+		// Healing lifts nowHealth with health, so the next hit counts from there.
+		if (nowHealth < health)
+		{
+			nowHealth = health;
+		}
 		if (nowHealth > health)
 		{
 			hurtDuration += 0.7f;

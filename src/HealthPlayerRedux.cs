@@ -29,7 +29,10 @@ public class HealthPlayerRedux : MainStatus {
 		}
 		// Caps the flash timer at 2, so several hits in a row stay within about 1.3 seconds.
 		hurtDuration = Mathf.Clamp(hurtDuration, 0f, 2f);
-		// Only decreases count; healing lifts health above nowHealth without a flash.
+		// Only decreases count; healing lifts nowHealth with health, without a flash.
+		if(nowHealth<health){
+			nowHealth = health;
+		}
 		if(nowHealth>health){
 			amHurt=true;
 			hurtDuration+=0.7f;

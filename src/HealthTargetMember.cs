@@ -36,7 +36,7 @@ public class HealthTargetMember : MainStatus
 	{
 		// Health is reset to 10 before deactivation, so a reactivated member has 10 health.
 		health = 10;
-		Instantiate(gibbs, transform.position, Quaternion.identity);
+		if (gibbs) Instantiate(gibbs, transform.position, Quaternion.identity);
 		if (groupCounter)
 		{
 			// theCounter is set only when groupCounter was assigned at Start.

@@ -40,7 +40,8 @@ public class Keylock : MonoBehaviour
 
     void OnMouseDown()
     {
-        JustDoIt();
+        // A left click is also Fire1, which Update has already handled this frame.
+        if (!Input.GetButtonDown("Fire1")) JustDoIt();
     }
 
     void JustDoIt()

@@ -119,7 +119,8 @@ public class ManagerGuns : MonoBehaviour
 	
 	void PrevoiusItem()
 	{
-		// The loop runs forever if no gun in 1..gunAmmount has been collected.
+		// Without a collected gun in 1..gunAmmount there is nothing to swap to.
+		if (System.Array.IndexOf(gotWeapon, true, 1, gunAmmount) < 0) return;
 		while (gotWeapon[indexer] == false)
 			{
 				if (indexer > 1)
@@ -136,8 +137,8 @@ public class ManagerGuns : MonoBehaviour
 	
 	void NextItem()
 	{
-		// This has the same rule: at least one collected gun in 1..gunAmmount is needed, or the
-		// loop never ends.
+		// This has the same rule: at least one collected gun in 1..gunAmmount is needed.
+		if (System.Array.IndexOf(gotWeapon, true, 1, gunAmmount) < 0) return;
 		while (gotWeapon[indexer] == false)
 			{
 				if (indexer < gunAmmount) 

@@ -141,6 +141,8 @@ public class ManagerGunsRedux : MonoBehaviour
 
       yield return new WaitForSeconds(0.5f);
 
+      // A swap that finished during the wait changed gunActive; its sprite goes inactive too.
+      gunSprites [gunActive].GetComponent<Image>().color = inactiveColor;
         guns [gunActive].SetActive (false); //OLD
         guns [gunNew].SetActive (true);
 

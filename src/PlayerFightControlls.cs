@@ -48,6 +48,10 @@ public class PlayerFightControlls : MonoBehaviour {
 			ammo--;
 			gun.SetActive(false);
 		}
+		// Without ammo, releasing E only puts the gun away.
+		if (Input.GetKeyUp(KeyCode.E) && ammo<=0){
+			gun.SetActive(false);
+		}
 	
 		// The sword swing is blocked while walking, shooting or blocking.
 		if (Input.GetMouseButtonDown(0) && walk==false && shoot==false && block==false){

@@ -32,7 +32,8 @@ public class PlayerLooseHead : MonoBehaviour {
 		{
 			StartPos = startPoint.position;
 			Player.transform.position = StartPos;
-			Player.transform.rotation = startPoint.localRotation;
+			Player.transform.rotation = startPoint.rotation;
+			StartRot = Player.transform.rotation;
 		}
 		else {StartPos = Player.transform.position;}
 	}

@@ -19,7 +19,7 @@ public class ProjectileSuperfast : MonoBehaviour {
 
     void OnCollisionEnter(Collision other)
     {
-        other.gameObject.GetComponent<MainStatus>().health -= power;
+        if (other.gameObject.GetComponent<MainStatus>()) other.gameObject.GetComponent<MainStatus>().health -= power;
         Instantiate(blood,transform.position,transform.rotation);
     }
 }

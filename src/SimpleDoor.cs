@@ -67,6 +67,8 @@ public class SimpleDoor : TriggerStarter {
 			{
 				// Restores the hard-coded 5 seconds, not the inspector value.
 				resetWait = 5.0f;
+				// A door used once is made useable again so the reset can close it.
+				useable = true;
 				Activate();
 				isResetting = false;
 			}

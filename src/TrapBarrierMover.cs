@@ -21,9 +21,8 @@ void Update()
 {
   transform.Translate(0, 0, Time.deltaTime * speed);
 
-  // The limit is taken from the world Z position but compared with the local Z; the two agree only
-  // when there is no parent offset.
-  if (transform.localPosition.z > myPos) {
+  // The distance travelled from the start is compared, whichever way the barrier faces.
+  if (Vector3.Distance(transform.position, posStart) > strecke) {
     transform.position = posStart;
   }
 

@@ -92,7 +92,7 @@ public class WeaponManager : MonoBehaviour
                 Debug.LogError("Mesh setzten!!!");
 
 
-            if (_curWeaponObject.GetComponent<WeaponScript>())
+            if (CurWeapon.Prefab && _curWeaponObject.GetComponent<WeaponScript>())
                 WeaponScript = _curWeaponObject.GetComponent<WeaponScript>();
             else
             {

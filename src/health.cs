@@ -25,7 +25,7 @@ public class health : MonoBehaviour {
 	myHead.transform.parent=null;
 	myHead.AddComponent<Rigidbody>();
 	Destroy (gameObject);
-	myGuiText.text = "Oh No! Press Space to return.";
+	if (myGuiText) myGuiText.text = "Oh No! Press Space to return.";
 		}
 	} 
 	if (myGuiText && alive==true){

@@ -11,7 +11,7 @@ public class triggerRespawnPoint : MonoBehaviour {
 			PlayerLooseHead aScript = other.gameObject.GetComponent<PlayerLooseHead>();
 			// Stores this respawn pose on the player, then removes the trigger so it applies once.
 			aScript.StartPos=RespawnPoint.position;
-			aScript.StartRot=RespawnPoint.localRotation;
+			aScript.StartRot=RespawnPoint.rotation;
 			Destroy(gameObject);
 		}
 		

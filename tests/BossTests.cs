@@ -161,7 +161,7 @@ public class BossTests
 		exit.Add<BoxCollider>(c => c.isTrigger = true);
 		var aud = exit.Add<AudioSource>();
 		var ende = exit.Add<BossEnde>(b => { b.message1 = new AudioClip(); b.message2 = new AudioClip(); b.message3 = new AudioClip(); });
-		var callers = Enumerable.Range(0, 4).Select(i => Scene.Obj("Caller").Add<CallEnding>(e => e.target = exit)).ToArray();
+		var callers = Enumerable.Range(0, 5).Select(i => Scene.Obj("Caller").Add<CallEnding>(e => e.target = exit)).ToArray();
 		var player = Scene.Obj("Player", new Vector3(0, 0, 10), tag: "Player").Add<CharacterController>();
 		Scene.Play(2);
 		Object.Destroy(boss);
@@ -178,6 +178,7 @@ public class BossTests
 			Assert.Equal(new[] { ende.message1, ende.message2, ende.message3 }.Take(i + 1), aud.oneShots);
 		}
 		Object.Destroy(callers[3]);
+		Object.Destroy(callers[4]);
 		Host.Frames(3);
 		new GameObject("Player").AddComponent<CharacterController>();
 		Host.Frames(2);

@@ -67,7 +67,7 @@ public class DoorsAndTrapsTests
 		Walk(player, 10);
 		Assert.Equal(Vector3.zero, autoLeaf.transform.position);
 		Host.Press(KeyCode.Space);
-		Host.Frames(1);
+		Host.Step(0.04f);
 		Host.Release(KeyCode.Space);
 		Host.Seconds(2);
 		Assert.Equal(new Vector3(10, 3, 0), betterLeaf.transform.position);
@@ -95,7 +95,7 @@ public class DoorsAndTrapsTests
 	public void Resetting_door_closes_once_after_its_wait_and_stays_closed()
 	{
 		Begin(new Vector3(0, 0, -2));
-		var door = Make("Door", 0).Add<SimpleDoor>(d => { d.doReset = true; d.once = false; });
+		var door = Make("Door", 0).Add<SimpleDoor>(d => d.doReset = true);
 		Scene.Play();
 		Interact();
 		Host.Seconds(1.2f);
@@ -242,7 +242,7 @@ public class DoorsAndTrapsTests
 		var crate = Scene.Obj("Crate", new Vector3(10, 2, 0));
 		crate.Add<BoxCollider>();
 		crate.Add<Rigidbody>();
-		var barrier = Scene.Obj("Barrier", new Vector3(20, 0, 0)).Add<TrapBarrierMover>(t => { t.strecke = 1; });
+		var barrier = Scene.Obj("Barrier", new Vector3(20, 0, 0)).Add<TrapBarrierMover>(t => { t.strecke = 1; t.transform.rotation = Quaternion.Euler(0, 90, 0); });
 		var mine = Scene.Obj("Wallmine", new Vector3(30, 0, 0));
 		mine.Add<LineRenderer>();
 		mine.Add<Wallmine>(w => w.explosion = Scene.Prefab("Boom"));
@@ -257,9 +257,9 @@ public class DoorsAndTrapsTests
 		var obstacle = Scene.Obj("Obstacle").Add<EnergyObstacle>(o => { o.laserSphere = sphere.transform; o.sizeGoal = Vector3.one * 2; o.lifeTime = 2; o.sparks = sparks; });
 
 		Scene.Play(20);
-		Assert.Equal(0.8f, barrier.transform.position.z, 2);
+		Assert.Equal(20.8f, barrier.transform.position.x, 2);
 		Host.Frames(10);
-		Assert.True(barrier.transform.position.z < 0.3f);
+		Assert.True(barrier.transform.position.x < 20.3f);
 		Host.Frames(50);
 		Assert.Equal(90, status.health);
 		Assert.True(crate == null && kill == null);

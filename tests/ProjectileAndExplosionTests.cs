@@ -105,10 +105,12 @@ public class ProjectileAndExplosionTests
 		var wall = Scene.Obj("Wall", new Vector3(3, 0, 0));
 		wall.Add<BoxCollider>();
 		var shot = Shot<Projectile_reflect>(Vector3.zero, 90, p => { p.speed = 8; p.damage = 5; });
+		Shot<ProjectileSuperfast>(new Vector3(3, 0, -3), 0, p => p.blood = Prefab("Blood"));
 
 		Scene.Play(75);
 
 		Assert.Equal(95, target.health);
+		Assert.Equal(1, Count("Blood"));
 		Assert.False(shot);
 		Assert.Empty(Host.Errors);
 	}

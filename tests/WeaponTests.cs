@@ -41,6 +41,7 @@ public class WeaponTests
 		Scene.Fresh();
 		var rack = OldRack(Scene.Obj("Knife"), Scene.Obj("Pistol"), Scene.Obj("Shotgun"), Scene.Obj("Laser"));
 		rack.gotWeapon[1] = rack.gotWeapon[3] = true;
+		var bare = OldRack(Scene.Obj("Knife"), Scene.Obj("Pistol"), Scene.Obj("Shotgun"));
 		var menu = Scene.Obj("Menu").Add<MousewheelMenu>(m => { m.inactiveGuns = rack.guns.Skip(1).Select(g => Scene.Obj("Icon").Add<Image>()).ToArray(); m.activeSprite = rack.activeSprite; m.inactiveSprite = rack.inactiveSprite; });
 		Scene.Play();
 
@@ -52,7 +53,7 @@ public class WeaponTests
 		Assert.Equal(rack.activeSprite[1], rack.guiGunSpriteholder[1].sprite);
 		Assert.Equal(rack.inactiveSprite[3], rack.guiGunSpriteholder[3].sprite);
 		Scroll("Mouse ScrollWheel", -1);
-		Assert.Equal(3, rack.gunActive);
+		Assert.Equal((3, 2), (rack.gunActive, bare.gunActive));
 		Assert.Equal(2, menu.indexer);
 		Assert.Equal(rack.activeSprite[2], menu.inactiveGuns[2].sprite);
 		Assert.Equal(rack.inactiveSprite[0], menu.inactiveGuns[0].sprite);
@@ -131,17 +132,20 @@ public class WeaponTests
 		Aim();
 		var pistol = Arm<GunPistol>();
 		var rack = OldRack(pistol.gameObject);
-		rack.ammoBullets = 1;
+		rack.ammoBullets = 2;
 		Scene.Play();
 
 		Tap(KeyCode.Mouse0);
 		var bullet = Shots("Bullet").Single().transform;
 		Assert.Equal(new Vector3(0.3f, -0.2f, 0.5f), bullet.position);
 		Assert.Equal((AimPoint - bullet.position).normalized, bullet.forward);
+		Camera.main.transform.rotation = Quaternion.Euler(0, 180, 0);
+		Tap(KeyCode.Mouse0);
+		Ahead(Shots("Bullet")[1]);
 		Assert.Equal(0, rack.ammoBullets);
 		Assert.Equal("Ammo: 0", pistol.ammoGui.text);
 		Tap(KeyCode.Mouse0);
-		Assert.Single(Shots("Bullet"));
+		Assert.Equal(2, Shots("Bullet").Length);
 		Assert.Equal(pistol.empty, pistol.GetComponent<AudioSource>().oneShots.Single());
 		Assert.Empty(Host.Errors);
 	}
@@ -150,7 +154,7 @@ public class WeaponTests
 	public void Burst_guns_fire_five_bullets_for_a_whole_burst_of_ammo_and_the_spread_pistol_also_lays_a_field()
 	{
 		Scene.Fresh();
-		Aim();
+		Aim().transform.rotation = Quaternion.Euler(0, 180, 0);
 		Level();
 		var burst = Arm<GunSemiAuto>();
 		var rack = OldRack(burst.gameObject);
@@ -164,6 +168,7 @@ public class WeaponTests
 		Tap(KeyCode.Mouse0);
 		Host.Seconds(0.5f);
 		Assert.Equal(5, Shots("Bullet").Length);
+		Assert.All(Shots("Bullet"), Ahead);
 		Assert.Equal(4, rack.ammoBullets);
 		Host.Seconds(1);
 		Tap(KeyCode.Mouse0);
@@ -207,17 +212,23 @@ public class WeaponTests
 	public void Minigun_fires_faster_while_held_and_stops_with_an_empty_click_when_the_bullets_run_out()
 	{
 		Scene.Fresh();
-		Aim();
+		Aim().transform.rotation = Quaternion.Euler(0, 180, 0);
 		var minigun = Arm<GunMiniGun>();
 		minigun.shell = Prefab("Shell");
 		var rack = OldRack(minigun.gameObject);
 		rack.ammoBullets = 3;
 		Scene.Play();
 
+		Host.Press(KeyCode.LeftControl);
+		Host.Step();
+		Host.Release(KeyCode.LeftControl);
+		Host.Seconds(1);
+		Assert.Single(Shots("Bullet"));
 		Host.Press(KeyCode.Mouse0);
 		Host.Seconds(2);
 		Assert.Equal(3, Shots("Bullet").Length);
 		Assert.Equal(3, Shots("Shell").Length);
+		Assert.All(Shots("Bullet"), Ahead);
 		Assert.Equal(0, rack.ammoBullets);
 		Assert.True(minigun.nextTime < 0.5f && !minigun.isFiring);
 		Assert.Equal(minigun.empty, minigun.GetComponent<AudioSource>().oneShots.Single());
@@ -569,6 +580,9 @@ public class WeaponTests
 	}
 
 	static GameObject[] Shots(string tag) => GameObject.FindGameObjectsWithTag(tag);
+
+	/// <summary>The shot flies along the camera's view.</summary>
+	static void Ahead(GameObject shot) => Assert.True(Vector3.Angle(Camera.main.transform.forward, shot.transform.forward) < 1);
 
 	static void Tap(KeyCode key)
 	{
