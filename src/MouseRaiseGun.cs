@@ -6,14 +6,14 @@ using UnityEngine;
 public class MouseRaiseGun : MonoBehaviour
 {
 
-    private float yaw = 0.0f;
+    private float pitch = 0.0f;
     public float speedH = 80f;
     public float angle;
     void  Update ()
     {
       angle = transform.localRotation.x;
-              yaw = Mathf.Clamp(yaw +  Input.GetAxis ("Mouse Y") * -speedH * Time.deltaTime, -80, 30.0f);
-      transform.localEulerAngles = new Vector3(yaw, 0.0f, 0.0f);
+              pitch = Mathf.Clamp(pitch +  Input.GetAxis ("Mouse Y") * -speedH * Time.deltaTime, -80, 30.0f);
+      transform.localEulerAngles = new Vector3(pitch, 0.0f, 0.0f);
     }
 
     /// <summary>
