@@ -10,7 +10,7 @@ public class Beehive : MonoBehaviour
 		{
 			GameObject myBees;
 			// Bees spawn one unit above the player and are parented so they follow.
-			myBees = (GameObject)Instantiate(bees, other.gameObject.transform.position + new Vector3(0, 1, 0), Quaternion.identity);
+			myBees = Instantiate(bees, other.gameObject.transform.position + new Vector3(0, 1, 0), Quaternion.identity);
 			victim = other.gameObject.transform;
 			myBees.transform.parent = victim;
 		}

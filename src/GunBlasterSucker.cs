@@ -77,7 +77,7 @@ public class GunBlasterSucker : MonoBehaviour {
 		// Fires on release even if the press began while another weapon was active.
 		if (Input.GetButtonUp("Fire1")){
 			audio.enabled = false;
-			GameObject newBullet = Instantiate(bullet, bulletStart.position, bulletStart.rotation) as GameObject;
+			GameObject newBullet = Instantiate(bullet, bulletStart.position, bulletStart.rotation);
 			newBullet.name="NewBullet";
 			ProjectileRedux newP = newBullet.GetComponent<ProjectileRedux>();
 			newP.power = charge;

@@ -140,7 +140,7 @@ public class WeaponManager : MonoBehaviour
     /// </summary>
     public GameObject InstantiateWeapon(GameObject weaponGo, Transform target)
     {
-        return (GameObject) Instantiate(weaponGo, this.transform.position, this.transform.rotation);
+        return Instantiate(weaponGo, this.transform.position, this.transform.rotation);
     }
 
     public Weapon GetWeaponClone(int id)
