@@ -61,7 +61,6 @@ public class GunExplodie : MonoBehaviour {
 		// Aims the gun at whatever is under the mouse cursor through the assigned camera.
 		Ray ray = camera.ScreenPointToRay ( Input.mousePosition );
 		if (Physics.Raycast(ray,out hit)){
-			Transform hitTransform = hit.transform; 
 			myDistance=hit.distance;
 		}
 		// If the ray misses, the gun keeps its aim.
